@@ -5,7 +5,6 @@ namespace AlnoLia
     using Drarotra.Dialogs.About;
     using Drarotra.Dialogs.DidYouKnow;
     using Drarotra.Dialogs.Logging;
-    using Drarotra.Dialogs.OddClose;
     using Drarotra.OftenNeededMethods;
     using AlnoLia.Properties;
     using System;

@@ -10,24 +10,18 @@ using System.Diagnostics;
 using Microsoft.Win32;
 
 using Drarotra;
-using Drarotra.clsDateHandling;
 using Drarotra.OftenNeededMethods;
 using Drarotra.Conversions.GetFilesizeDescription;
 using Drarotra.Dialogs.Logging;
-using Drarotra.Dialogs.ListValueSortable;
-using Drarotra.Dialogs.TopRatedFiles;
-using Drarotra.Dialogs.Checkboxes;
-using Drarotra.Dialogs.SearchResultsDialog;
 using Drarotra.Dialogs.DidYouKnow;
 using Drarotra.Dialogs.About;
-using Drarotra.Dialogs.InputBox;
-using Drarotra.Dialogs.TextDisplay;
 using PrintTextDocumentNamespace;
 
 namespace AlnoLia
 {    
     // Additional Classes
 
+    [Serializable]
     public class clsPrayerInfo
     {
         /// <summary>
@@ -39,7 +33,9 @@ namespace AlnoLia
         public string filename;
         public string author;
         public string tags;
+        public DateTime creation;
         public DateTime lastModified;
+        public long filesize;
         public bool contentsCorrupt = false;
         /// <summary>
         /// -1 means no search-phrase position is known for this file.
@@ -66,6 +62,22 @@ namespace AlnoLia
             tags = tagsin.Trim();
             lastModified = lastModedIn;
             contentsCorrupt = contentsCorruptIn;
+        }
+
+        /// <summary>
+        /// Tracking data for a prayer and the file it is saved in, filled as
+        /// bgWorkerFileCopier_DoWork fills it.
+        /// </summary>
+        public clsPrayerInfo(clsPrayer prayer, string fullpathIn)
+        {
+            fullpath = fullpathIn;
+            author = prayer.author;
+            tags = prayer.tags;
+            creation = System.IO.File.GetCreationTime(fullpathIn);
+            lastModified = System.IO.File.GetLastWriteTime(fullpathIn);
+            pathMinusFilename = fullpathIn.Substring(0, fullpathIn.Length - System.IO.Path.GetFileName(fullpathIn).Length);
+            filename = System.IO.Path.GetFileName(fullpathIn);
+            filesize = new System.IO.FileInfo(fullpathIn).Length;
         }
     }
 }

@@ -14,7 +14,6 @@ using System.Media;
 using System.Runtime.Serialization.Formatters.Binary;
 using Drarotra.Dialogs.Logging;
 using Drarotra.Dialogs;
-using Drarotra.Dialogs.Events;
 
 namespace AlnoLia
 {

@@ -7,10 +7,8 @@ using System.Windows.Forms.VisualStyles;
 using System.IO;
 using System.Media;
 using Microsoft.Win32;              // for access to System registry
-using Drarotra.Common.IO;
 using Drarotra.Dialogs.Logging;
 
-using WebCommunicator;
 using AlnoLia.Properties;
 
 
