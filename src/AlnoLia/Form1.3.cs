@@ -354,7 +354,10 @@ namespace AlnoLia
                     this.createTrackingFileForAssocPrayerFile(this.trackerToCreate, this._trackerInfo);
                     string directory = Path.Combine(this.pathToMyPrayers, this._trackerInfo.filename);
                     string backupPath = Path.Combine(this.backupDirectory, this._trackerInfo.filename);
-                    File.Copy(directory, backupPath, true);
+                    if (Directory.Exists(this.backupDirectory))
+                    {
+                        File.Copy(directory, backupPath, true);
+                    }
                 }
             }
         }
