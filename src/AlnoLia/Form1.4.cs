@@ -499,7 +499,7 @@ namespace AlnoLia
                     if (!fi.FullName.ToLower().Contains("thumbs.db"))
                     {
                         clsPrayerInfo theResult = new clsPrayerInfo();
-                        string pathForMatchingTrackingFile = System.IO.Path.Combine(pathToTrackingDirectory, Path.GetFileNameWithoutExtension(fi.FullName));
+                        string pathForMatchingTrackingFile = System.IO.Path.Combine(pathToTrackingDirectory, Path.GetFileName(fi.FullName));
 
                         //Determine that a tracking file exists
                         if (File.Exists(pathForMatchingTrackingFile))
@@ -897,7 +897,7 @@ namespace AlnoLia
                 clsPrayerInfo thePrayerInfo = new clsPrayerInfo();
                 bool blnFlagPrayerFileHasATrackingFile = false;
 
-                string pathToExpectedMatchingTrackingFile = System.IO.Path.Combine(pathToTrackingDirectory, Path.GetFileName(e.FullPath));
+                string pathToExpectedMatchingTrackingFile = System.IO.Path.Combine(pathToTrackingDirectory, Path.GetFileName(e.OldFullPath));
 
                 if (System.IO.File.Exists(pathToExpectedMatchingTrackingFile))
                 {
@@ -905,8 +905,10 @@ namespace AlnoLia
 
                     thePrayerInfo = loadPrayerInfoFromTrackingFile(pathToExpectedMatchingTrackingFile);
                     thePrayerInfo.filename = Path.GetFileName(e.FullPath);
+                    thePrayerInfo.fullpath = e.FullPath;
 
-                    saveTrackingDataToTrackerFile(thePrayerInfo, pathToExpectedMatchingTrackingFile);
+                    saveTrackingDataToTrackerFile(thePrayerInfo, System.IO.Path.Combine(pathToTrackingDirectory, thePrayerInfo.filename));
+                    File.Delete(pathToExpectedMatchingTrackingFile);
                 }
 
                 if (blnFlagPrayerFileHasATrackingFile)

@@ -49,14 +49,29 @@ namespace AlnoLia.Tests
 
         public static string Scratch(string name) => Path.Combine(Path.GetTempPath(), "AlnoLiaTests", name);
 
-        // The body runs on an STA thread with the Windows Forms context, as under Application.Run.
+        // Every body runs on one STA thread with the Windows Forms context, as under Application.Run:
+        // Mono's WindowsFormsSynchronizationContext posts to the first thread that made one.
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+        private static Thread uiThread;
+
         public static void Run(Action body)
         {
             Exception failure = null;
             Seen.Clear();
-            var thread = new Thread(() =>
+            if (uiThread == null)
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                uiThread = new Thread(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    foreach (Action next in work.GetConsumingEnumerable()) next();
+                });
+                uiThread.SetApartmentState(ApartmentState.STA);
+                uiThread.IsBackground = true;
+                uiThread.Start();
+            }
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
                 try { body(); }
                 catch (Exception e) { failure = e; }
                 finally
@@ -66,12 +81,10 @@ namespace AlnoLia.Tests
                     answerer = null;
                     replies.Clear();
                     answered.Clear();
+                    done.Set();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            if (!thread.Join(120000)) failure = new TimeoutException("The program's window stopped answering.");
+            if (!done.Wait(120000)) failure = new TimeoutException("The program's window stopped answering.");
             if (failure != null) throw new Exception(failure.Message + " Dialogs seen: " + string.Join(" / ", Seen), failure);
         }
 
@@ -79,7 +92,7 @@ namespace AlnoLia.Tests
         {
             var form = new Form1();
             form.Show();
-            PumpUntil(() => !Get<System.Windows.Forms.Timer>(form, "tmrDonate").Enabled && !Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerFileCopier").IsBusy);
+            Assert.True(PumpUntil(() => !Get<System.Windows.Forms.Timer>(form, "tmrDonate").Enabled && !Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerFileCopier").IsBusy), "started");
             return form;
         }
 
