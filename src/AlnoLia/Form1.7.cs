@@ -523,10 +523,7 @@ namespace AlnoLia
                 {
                     obtainSessionData();
                 }
-                else
-                {
-                    return;
-                }
+                return;
             }
             #endregion check whether session author/password obtained
             SaveFileDialog sfd = new SaveFileDialog();

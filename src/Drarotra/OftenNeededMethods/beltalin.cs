@@ -1061,8 +1061,9 @@ namespace Drarotra.OftenNeededMethods
         public static void saveStringToFile(string p, string fullpath)
         {
             // Paths that fail isValidPath are skipped without any error. A missing parent folder
-            // throws DirectoryNotFoundException.
-            if (isValidPath(fullpath))
+            // throws DirectoryNotFoundException. Under Mono on Linux a path is rooted at '/', which
+            // the Windows pattern of isValidPath cannot match, so a rooted path passes there.
+            if (isValidPath(fullpath) || (Path.DirectorySeparatorChar == '/' && Path.IsPathRooted(fullpath)))
             {
                 string dirpath = Path.GetDirectoryName(fullpath);
                 if (!Directory.Exists(dirpath))
