@@ -307,11 +307,13 @@ namespace AlnoLia
 
         private void writePathToMyDocumentsMyPrayersSubdirectory()
         {
-            if (!Directory.Exists(this.pathToMyDocuments + @"\MyPrayers\"))
+            // Built with the platform's separator: Mono's FileSystemWatcher sees nothing in a
+            // folder named with backslashes.
+            this.pathToMyPrayers = Path.Combine(this.pathToMyDocuments, "MyPrayers") + Path.DirectorySeparatorChar;
+            if (!Directory.Exists(this.pathToMyPrayers))
             {
-                Directory.CreateDirectory(this.pathToMyDocuments + @"\MyPrayers\");
+                Directory.CreateDirectory(this.pathToMyPrayers);
             }
-            this.pathToMyPrayers = this.pathToMyDocuments + @"\MyPrayers\";
             this.fsw = new FileSystemWatcher(this.pathToMyPrayers);
             this.fsw.EnableRaisingEvents = true;
             this.fsw.SynchronizingObject = this;

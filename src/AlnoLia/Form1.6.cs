@@ -178,10 +178,10 @@ namespace AlnoLia
             if (DialogResult.OK == fbd.ShowDialog())
             {
 
-                // A backslash is added before comparing, so this check relies on pathToMyPrayers
+                // A separator is added before comparing, so this check relies on pathToMyPrayers
                 // ending in one. The comparison is exact and case-sensitive. Returning here leaves
                 // backupDirectory with its previous value.
-                if (fbd.SelectedPath + "\\" == pathToMyPrayers)
+                if (fbd.SelectedPath + Path.DirectorySeparatorChar == pathToMyPrayers)
                 {
                     MessageBox.Show("Sorry, but you cannot set the \"MyPrayers\" directory as your backup directory."
                         , "Please Try Again");

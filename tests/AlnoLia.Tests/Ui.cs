@@ -72,7 +72,7 @@ namespace AlnoLia.Tests
             var done = new ManualResetEventSlim();
             work.Add(() =>
             {
-                try { body(); }
+                try { Answer(); body(); }
                 catch (Exception e) { failure = e; }
                 finally
                 {
