@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -72,8 +73,14 @@ namespace PrintTextDocumentNamespace
         {
             base.OnPrintPage(e);
 
-            float lineHeight = _printFont.GetHeight(e.Graphics);
-            float y = e.MarginBounds.Top;
+            // The margins are in hundredths of an inch. Mono's printer graphics take coordinates
+            // in points whatever their PageUnit, .NET's in hundredths of an inch.
+            float scale = Type.GetType("Mono.Runtime") != null ? 0.72f : 1f;
+            float left = e.MarginBounds.Left * scale;
+            float width = e.MarginBounds.Width * scale;
+            float bottom = e.MarginBounds.Bottom * scale;
+            float lineHeight = _printFont.GetHeight(100f * scale);
+            float y = e.MarginBounds.Top * scale;
 
             // At least one line goes on every page, however large the font.
             do
@@ -84,14 +91,14 @@ namespace PrintTextDocumentNamespace
                 }
                 string line = _restOfWrappedLine ?? _pendingLines.Dequeue();
                 _restOfWrappedLine = null;
-                int fits = charactersThatFit(e.Graphics, line, e.MarginBounds.Width);
+                int fits = charactersThatFit(e.Graphics, line, width);
                 if (fits < line.Length && _printMode == PrintTextMode.WrapText)
                 {
                     _restOfWrappedLine = line.Substring(fits).TrimStart();
                 }
-                e.Graphics.DrawString(line.Substring(0, fits), _printFont, Brushes.Black, e.MarginBounds.Left, y);
+                e.Graphics.DrawString(line.Substring(0, fits), _printFont, Brushes.Black, left, y);
                 y += lineHeight;
-            } while (y + lineHeight <= e.MarginBounds.Bottom);
+            } while (y + lineHeight <= bottom);
 
             e.HasMorePages = _restOfWrappedLine != null || _pendingLines.Count > 0;
         }// OnPrintPage

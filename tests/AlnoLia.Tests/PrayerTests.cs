@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
@@ -56,6 +57,155 @@ namespace AlnoLia.Tests
                 Ui.Answer("file:" + path);
                 Ui.Click(form, "loadToolStripMenuItem");
                 Assert.Equal("Answered on Friday", Ui.Get<TextBox>(form, "txtAnswers").Text);
+            });
+        }
+    
+        // File > New Prayer with text, author and tags typed in, but not saved yet.
+        private static void NewPrayer(Form1 form, string content, string author, string tags)
+        {
+            Ui.Click(form, "newToolStripMenuItem");
+            var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
+            Ui.Call(form, "rtbMyPrayers_Click", rtb, EventArgs.Empty);
+            rtb.Text = content;
+            Ui.Get<TextBox>(form, "txtAuthor").Text = author;
+            Ui.Get<TextBox>(form, "txtAddRemoveTag").Text = tags;
+        }
+
+        [Fact]
+        public void InterfaceToggleShowsTheWelcomeAndStylesThePrayerBox()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                Ui.Click(form, "myPrayersInterfaceToolStripMenuItem");
+                var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
+                Assert.True(Ui.Get<Panel>(form, "pnlMyPrayers").Visible);
+                Assert.StartsWith("Welcome to", rtb.Text);
+                Ui.Get<ComboBox>(form, "cboColorScheme").SelectedIndex = 1;
+                Assert.Equal(System.Drawing.Color.Black, rtb.BackColor);
+                Assert.Equal(System.Drawing.Color.White, rtb.ForeColor);
+                Ui.Get<ToolStripComboBox>(form, "cboFontSizes").SelectedItem = "16";
+                rtb.SelectAll();
+                Assert.Equal(16f, rtb.SelectionFont.Size);
+                Ui.Get<ToolStripComboBox>(form, "cboFontFaces").SelectedItem = "Verdana";
+                rtb.SelectAll();
+                Assert.Equal("Verdana", Ui.Get<string>(form, "FntFam"));
+
+                // New Prayer: red placeholder, the author placeholder, answers disabled; a click clears it.
+                Ui.Click(form, "newToolStripMenuItem");
+                Assert.Contains("Click here", rtb.Text);
+                rtb.SelectionStart = 5;
+                Assert.Equal(System.Drawing.Color.Red, rtb.SelectionColor);
+                Assert.Equal("Your name goes here...", Ui.Get<TextBox>(form, "txtAuthor").Text);
+                Assert.True(Ui.Get<TextBox>(form, "txtAnswers").ReadOnly);
+                Ui.Call(form, "rtbMyPrayers_Click", rtb, EventArgs.Empty);
+                Assert.Equal("", rtb.Text);
+
+                Ui.Answer("Yes");
+                Ui.Click(form, "myPrayersInterfaceToolStripMenuItem");
+                Assert.False(Ui.Get<Panel>(form, "pnlMyPrayers").Visible);
+            });
+        }
+
+        [Fact]
+        public void SaveChecksRefuseOrAskBeforeSaving()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                foreach (var (content, author, tags, caption) in new[] {
+                    ("", "Anna", "x", "No Prayer Content Available"),
+                    ("Amen.", "Anna", "(x)", "No parentheses allowed in tags"),
+                    ("Amen.", "Anna", "a;;b", "Cannot Yet Save"),
+                    ("Amen.", "", "x", "No author specified") })
+                {
+                    NewPrayer(form, content, author, tags);
+                    Ui.Answer("Yes");
+                    Ui.Click(form, "saveToolStripMenuItem");
+                    Assert.StartsWith(caption + "|", Ui.Seen.Last());
+                }
+                Assert.Empty(Directory.GetFiles(Ui.MyPrayers));
+
+                // No tags: declining cancels; agreeing saves the tag "no_tags".
+                NewPrayer(form, "Amen.", "Anna", "");
+                Ui.Answer("No");
+                Ui.Click(form, "saveToolStripMenuItem");
+                Assert.StartsWith("Save Without Tags?|", Ui.Seen.Last());
+                string path = Path.Combine(Ui.MyPrayers, "untagged.prayer");
+                Ui.Answer("Yes", "file:" + path);
+                Ui.Click(form, "saveToolStripMenuItem");
+                clsPrayer saved;
+                using (var fs = File.OpenRead(path)) saved = (clsPrayer)new BinaryFormatter().Deserialize(fs);
+                Assert.Equal("no_tags", saved.tags);
+
+                // Another folder is questioned; No keeps the prayer unsaved.
+                NewPrayer(form, "Amen.", "Anna", "x");
+                string elsewhere = Ui.Scratch("elsewhere.prayer");
+                Ui.Answer("file:" + elsewhere, "No");
+                Ui.Click(form, "saveToolStripMenuItem");
+                Assert.StartsWith("Save in alternate directory?|", Ui.Seen.Last());
+                Assert.False(File.Exists(elsewhere));
+            });
+        }
+
+        [Fact]
+        public void LoadingChecksTheFileAndLeavingAnEditedPrayerAsks()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                string path = WritePrayer(form, "a.prayer", "Amen.", "Anna", "x");
+                string foreign = Path.Combine(Ui.MyPrayers, "notes.txt");
+                File.WriteAllText(foreign, "plain text");
+                Ui.Answer("file:" + foreign, "OK");
+                Ui.Click(form, "loadToolStripMenuItem");
+                Assert.StartsWith("Attempted to load invalid file-type|It appears that you attempted to load a file that was not created", Ui.Seen.Last());
+
+                File.Delete(Path.Combine(Ui.Tracking, "a.prayer"));
+                Ui.Answer("file:" + path, "OK");
+                Ui.Click(form, "loadToolStripMenuItem");
+                Assert.StartsWith("Please save|", Ui.Seen.Last());
+                var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
+                Assert.Equal("Amen.", rtb.Text);
+                Assert.StartsWith("Original Date: ", Ui.Get<Label>(form, "lblOrigDate").Text);
+
+                rtb.Text = "Amen and amen.";
+                Assert.EndsWith(" *", form.Text);
+                Ui.Answer("No");
+                Ui.Click(form, "btnExitMyPrayers");
+                Assert.StartsWith("Don't Save Modified Loaded Prayer?|", Ui.Seen.Last());
+                Assert.True(Ui.Get<Panel>(form, "pnlMyPrayers").Visible);
+                Ui.Answer("Yes");
+                Ui.Click(form, "btnExitMyPrayers");
+                Assert.False(Ui.Get<Panel>(form, "pnlMyPrayers").Visible);
+            });
+        }
+
+        [Fact]
+        public void PrayerBoxMenuTagsCopiesSelectsAndExports()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                NewPrayer(form, "Bless the harvest, Lord.", "Anna", "thanks");
+                var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
+                rtb.Select(10, 8);
+                Ui.Click(form, "addSelectionAsTagToolStripMenuItem");
+                Assert.Equal("thanks;harvest", Ui.Get<TextBox>(form, "txtAddRemoveTag").Text);
+
+                string export = Ui.Scratch("selection");
+                Ui.Answer("file:" + export);
+                Ui.Click(form, "exportSelectionToFileToolStripMenuItem1");
+                Assert.Equal("harvest,", File.ReadAllText(export + ".txt"));
+
+                Ui.Click(form, "selectAllToolStripMenuItem");
+                Assert.Equal(rtb.TextLength, rtb.SelectionLength);
+                Ui.Click(form, "copyToolStripMenuItem");
+                Assert.Equal("Bless the harvest, Lord.", Clipboard.GetText());
             });
         }
     }
