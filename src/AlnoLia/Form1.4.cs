@@ -172,10 +172,10 @@ namespace AlnoLia
                         }
 
                         //Save the data about the average (single) word length
-                        theReport.avgWordLengthPerFile[counter] = (sizeOfAllWords / countWords);
+                        theReport.avgWordLengthPerFile[counter] = ((float)sizeOfAllWords / countWords);
 
                         //Save the data about average (single) word length across all files
-                        theReport.avgWordLengthAcrossAllFiles = (allwordlengths / allwords);
+                        theReport.avgWordLengthAcrossAllFiles = ((float)allwordlengths / allwords);
 
                         //Save the ListBox of this file's word frequencies ...
                         theReport.listBoxAllFilesWordFreqs[counter] = lstWordFreqs;

@@ -206,6 +206,10 @@ namespace AlnoLia.Tests
                 Assert.Equal(rtb.TextLength, rtb.SelectionLength);
                 Ui.Click(form, "copyToolStripMenuItem");
                 Assert.Equal("Bless the harvest, Lord.", Clipboard.GetText());
+
+                Assert.Contains("Bless the harvest, Lord.", Ui.Printed(() => Ui.Click(form, "sendPrayerToPrinterToolStripMenuItem")));
+                rtb.Select(0, 5);
+                Assert.Equal("Bless", Ui.Printed(() => Ui.Click(form, "sendSelectionToPrinterToolStripMenuItem1")).Trim());
             });
         }
     }

@@ -147,6 +147,23 @@ namespace AlnoLia.Tests
 
         public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
+        // Runs a print job and gives the text of the PDF that the default printer (cups-pdf) writes.
+        public static string Printed(Action print)
+        {
+            string dir = Environment.GetEnvironmentVariable("ALNOLIA_PDF_DIR") ?? "/root/PDF";
+            Directory.CreateDirectory(dir);
+            var before = Directory.GetFiles(dir, "*.pdf");
+            print();
+            string pdf = null;
+            Assert.True(PumpUntil(() => (pdf = Directory.GetFiles(dir, "*.pdf").Except(before).FirstOrDefault()) != null, 30000), "printed");
+            Pump(1000);
+            var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            return text;
+        }
+
         public static void Pump(int ms) => PumpUntil(() => false, ms);
 
         public static bool PumpUntil(Func<bool> done, int ms = 10000)

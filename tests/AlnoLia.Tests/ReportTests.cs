@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AlnoLia.Tests
+{
+    public class ReportTests
+    {
+        private static string Cumulative => Path.Combine(Ui.AppData, "cumulativeReport.txt");
+
+        // File > Compile Prayers Report; the report window is read, then closed.
+        private static Form Compile(Form1 form, Action<Form> read)
+        {
+            Form report = null;
+            Ui.Answer((Action<Form>)(f => { report = f; read(f); f.Close(); }));
+            Ui.Click(form, "compileReporttoolStripMenuItem");
+            Assert.True(Ui.PumpUntil(() => report != null && !report.Visible, 20000), "report shown and closed");
+            return report;
+        }
+
+        [Fact]
+        public void ReportCountsWordsAndHighlightsAWord()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                PrayerTests.WritePrayer(form, "a.prayer", "Praise the Lord. Praise him.", "Anna", "x");
+                PrayerTests.WritePrayer(form, "b.prayer", "Thank the Lord", "Anna", "y");
+                string shown = null, words = null, perFile = null, allFiles = null, filesExamined = null;
+                Compile(form, f =>
+                {
+                    filesExamined = Ui.Get<Label>(f, "lblFilesExamined").Text;
+                    allFiles = Ui.Get<Label>(f, "lblTotalWordsAllFiles").Text;
+                    var files = Ui.Get<ListBox>(f, "lstBoxPrayerFiles");
+                    files.SelectedIndex = files.Items.IndexOf("a.prayer");
+                    var list = Ui.Get<ListBox>(f, "lstBoxTotWordsInFile");
+                    words = string.Join(",", list.Items.Cast<string>());
+                    perFile = Ui.Get<Label>(f, "lblAvgWordLenSelectedFile").Text;
+                    list.SelectedIndex = list.Items.IndexOf("Lord | 1");
+                    Ui.Answer((Action<Form>)(p => { shown = Ui.All(p).OfType<TextBox>().Single().Text; p.Close(); }));
+                    Ui.Call(f, "lstBoxTotWordsInFile_DoubleClick", list, EventArgs.Empty);
+                });
+                Assert.Contains("Prayer Files Examined: 2 files", filesExamined);
+                Assert.Contains("Average time between prayers: ", filesExamined);
+                Assert.Equal("him | 1,Lord | 1,Praise | 2,the | 1", words);
+                Assert.Equal("Average word-length in selected file: 4.8", perFile);
+                Assert.Contains("examined: [8]", allFiles);
+                Assert.Equal("Praise the _LORD_. Praise him.", shown);
+            });
+        }
+
+        [Fact]
+        public void ClosingAReportAddsItsSummaryOncePerNumberOfFiles()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                string summary = null;
+                Ui.Answer((Action<Form>)(f => { summary = Ui.All(f).OfType<TextBox>().Single().Text; f.Close(); }));
+                Ui.Click(form, "viewSummaryCompiledToolStripMenuItem");
+                Assert.StartsWith("No report has been compiled yet.", summary);
+
+                PrayerTests.WritePrayer(form, "a.prayer", "Praise the Lord.", "Anna", "x");
+                Compile(form, f => { });
+                Compile(form, f => { });
+                Assert.Single(Regex.Matches(File.ReadAllText(Cumulative), "Prayer Files Examined: 1 file "));
+                PrayerTests.WritePrayer(form, "b.prayer", "Thank the Lord", "Anna", "y");
+                Compile(form, f => { });
+                Assert.Single(Regex.Matches(File.ReadAllText(Cumulative), "Prayer Files Examined: 2 files "));
+
+                Ui.Answer((Action<Form>)(f => { summary = Ui.All(f).OfType<TextBox>().Single().Text; f.Close(); }));
+                Ui.Click(form, "viewSummaryCompiledToolStripMenuItem");
+                Assert.Equal(File.ReadAllText(Cumulative), summary);
+            });
+        }
+
+        [Fact]
+        public void ReportIsRefusedWhileAnotherJobRuns()
+        {
+            Ui.Fresh();
+            Ui.Run(() =>
+            {
+                Form1 form = Ui.Start();
+                foreach (var (worker, caption) in new[] {
+                    ("bgCompileReport", "Report is already being built"),
+                    ("bgWorkerFileCopier", "Synching in progress..."),
+                    ("bgWorkerSearch", "Search in progress...") })
+                {
+                    var busy = new System.ComponentModel.BackgroundWorker();
+                    var hold = new System.Threading.ManualResetEventSlim();
+                    busy.DoWork += (s, e) => hold.Wait(5000);
+                    Ui.Set(form, worker, busy);
+                    busy.RunWorkerAsync();
+                    Ui.Answer("OK");
+                    Ui.Click(form, "compileReporttoolStripMenuItem");
+                    hold.Set();
+                    Assert.StartsWith(caption + "|", Ui.Seen.Last());
+                    Ui.PumpUntil(() => !busy.IsBusy);
+                }
+            });
+        }
+    }
+}
