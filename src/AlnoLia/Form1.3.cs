@@ -565,10 +565,11 @@ namespace AlnoLia
                         DateTime oldDate = Convert.ToDateTime(reader.ReadLine());
                         TimeSpan span = DateTime.Now.Subtract(oldDate);
                         diffInDays = (int)span.TotalDays;
-                        if (diffInDays >= 14)
-                        {
-                            this.askUserIfTheyWantToCheckForAnUpdate(diffInDays, lastupdatecheckPath);
-                        }
+                    }
+                    // Asked once the file is closed, since the answer rewrites it.
+                    if (diffInDays >= 14)
+                    {
+                        this.askUserIfTheyWantToCheckForAnUpdate(diffInDays, lastupdatecheckPath);
                     }
                     return;
                 }
