@@ -64,16 +64,12 @@ namespace AlnoLia.Tests
                 Ui.Answer("Yes");
                 Ui.Click(form, "btnExitMyPrayers");
 
-                var search = Ui.Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerSearch");
-                var hold = new System.Threading.ManualResetEventSlim();
-                search.DoWork += (s, e) => hold.Wait(5000);
-                search.RunWorkerAsync(new clsSearcherArgument("", 0, 0, ""));
-                Ui.Answer("OK");
-                Ui.Click(form, "deletePrayerToolStripMenuItem");
-                hold.Set();
+                Ui.WhileBusy(form, "bgWorkerSearch", () =>
+                {
+                    Ui.Answer("OK");
+                    Ui.Click(form, "deletePrayerToolStripMenuItem");
+                });
                 Assert.StartsWith("Background thread is busy|", Ui.Seen.Last());
-                Ui.Answer("OK");
-                Assert.True(Ui.PumpUntil(() => Ui.Seen.Last().StartsWith("Search Results|")));
             });
         }
 
@@ -86,6 +82,10 @@ namespace AlnoLia.Tests
             Ui.Run(() =>
             {
                 Form1 form = Ui.Start();
+                Ui.Answer("OK");
+                Ui.Click(form, "viewBackupDirToolStripMenuItem");
+                Assert.StartsWith("No backup directory|", Ui.Seen.Last());
+
                 // MyPrayers itself is refused.
                 Ui.Answer("OK", "folder:" + Ui.MyPrayers, "OK");
                 Ui.Click(form, "copyNewFilesToBackupDirectoryToolStripMenuItem");

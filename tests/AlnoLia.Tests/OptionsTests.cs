@@ -156,17 +156,11 @@ namespace AlnoLia.Tests
                     ("bgWorkerFileCopier", "Copying files...", "OK"),
                     ("bgWorkerSearch", "Search is busy", "No") })
                 {
-                    var busy = new System.ComponentModel.BackgroundWorker();
-                    var hold = new System.Threading.ManualResetEventSlim();
-                    busy.DoWork += (s, e) => hold.Wait(5000);
-                    var real = Ui.Get<System.ComponentModel.BackgroundWorker>(form, worker);
-                    Ui.Set(form, worker, busy);
-                    busy.RunWorkerAsync();
-                    Ui.Answer(answer);
-                    Ui.Click(form, "exitToolStripMenuItem1");
-                    hold.Set();
-                    Ui.PumpUntil(() => !busy.IsBusy);
-                    Ui.Set(form, worker, real);
+                    Ui.WhileBusy(form, worker, () =>
+                    {
+                        Ui.Answer(answer);
+                        Ui.Click(form, "exitToolStripMenuItem1");
+                    });
                     Assert.StartsWith(caption + "|", Ui.Seen.Last());
                 }
                 Ui.Set(form, "blnDownloadingUpdateInstaller", true);

@@ -140,12 +140,8 @@ namespace AlnoLia.Tests
                 GivePassword(form, "Anna", "amen1");
 
                 // Saving under Anna is refused, with the offer of session data.
-                Ui.Click(form, "newToolStripMenuItem");
+                PrayerTests.NewPrayer(form, "Another prayer.", "Anna", "x");
                 var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
-                Ui.Call(form, "rtbMyPrayers_Click", rtb, EventArgs.Empty);
-                rtb.Text = "Another prayer.";
-                Ui.Get<TextBox>(form, "txtAuthor").Text = "Anna";
-                Ui.Get<TextBox>(form, "txtAddRemoveTag").Text = "x";
                 Ui.Answer("No");
                 Ui.Click(form, "saveToolStripMenuItem");
                 Assert.StartsWith("Obtain Session Data Now?|", Ui.Seen.Last());

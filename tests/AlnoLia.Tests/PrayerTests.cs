@@ -12,12 +12,7 @@ namespace AlnoLia.Tests
         // File > New Prayer, click the text, type, then File > Save Prayer into MyPrayers.
         public static string WritePrayer(Form1 form, string name, string content, string author, string tags)
         {
-            Ui.Click(form, "newToolStripMenuItem");
-            var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
-            Ui.Call(form, "rtbMyPrayers_Click", rtb, EventArgs.Empty);
-            rtb.Text = content;
-            Ui.Get<TextBox>(form, "txtAuthor").Text = author;
-            Ui.Get<TextBox>(form, "txtAddRemoveTag").Text = tags;
+            NewPrayer(form, content, author, tags);
             string path = Path.Combine(Ui.MyPrayers, name);
             Ui.Answer("file:" + path);
             Ui.Click(form, "saveToolStripMenuItem");
@@ -61,7 +56,7 @@ namespace AlnoLia.Tests
         }
     
         // File > New Prayer with text, author and tags typed in, but not saved yet.
-        private static void NewPrayer(Form1 form, string content, string author, string tags)
+        public static void NewPrayer(Form1 form, string content, string author, string tags)
         {
             Ui.Click(form, "newToolStripMenuItem");
             var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");

@@ -91,16 +91,12 @@ namespace AlnoLia.Tests
                     ("bgWorkerFileCopier", "Synching in progress..."),
                     ("bgWorkerSearch", "Search in progress...") })
                 {
-                    var busy = new System.ComponentModel.BackgroundWorker();
-                    var hold = new System.Threading.ManualResetEventSlim();
-                    busy.DoWork += (s, e) => hold.Wait(5000);
-                    Ui.Set(form, worker, busy);
-                    busy.RunWorkerAsync();
-                    Ui.Answer("OK");
-                    Ui.Click(form, "compileReporttoolStripMenuItem");
-                    hold.Set();
+                    Ui.WhileBusy(form, worker, () =>
+                    {
+                        Ui.Answer("OK");
+                        Ui.Click(form, "compileReporttoolStripMenuItem");
+                    });
                     Assert.StartsWith(caption + "|", Ui.Seen.Last());
-                    Ui.PumpUntil(() => !busy.IsBusy);
                 }
             });
         }

@@ -164,6 +164,21 @@ namespace AlnoLia.Tests
             return text;
         }
 
+        // Runs the job while a stand-in for one of the form's background workers is busy.
+        public static void WhileBusy(Form1 form, string worker, Action job)
+        {
+            var busy = new System.ComponentModel.BackgroundWorker();
+            var hold = new ManualResetEventSlim();
+            busy.DoWork += (s, e) => hold.Wait(5000);
+            var real = Get<System.ComponentModel.BackgroundWorker>(form, worker);
+            Set(form, worker, busy);
+            busy.RunWorkerAsync();
+            job();
+            hold.Set();
+            PumpUntil(() => !busy.IsBusy);
+            Set(form, worker, real);
+        }
+
         public static void Pump(int ms) => PumpUntil(() => false, ms);
 
         public static bool PumpUntil(Func<bool> done, int ms = 10000)
