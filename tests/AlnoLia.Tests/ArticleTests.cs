@@ -29,10 +29,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void ArticleDialogHoldsEverySectionAndItsMenuExportsAndPrints()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string exported = Ui.Scratch("article");
                 string printed = null, printedSelection = null;
                 string text = ShowText(form, "viewArticleToolStripMenuItem", box =>
@@ -87,10 +85,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void DidYouKnowStepsThroughTheTipsAndStopsAtBothEnds()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 var titles = new System.Collections.Generic.List<string>();
                 bool prevAtStart = true, nextAtEnd = true;
                 Ui.Answer((Action<Form>)(f =>
@@ -120,10 +116,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void AboutShowsVersionHistoryCreditsAndReadMe()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string history = null;
                 Ui.Answer((Action<Form>)(f =>
                 {

@@ -48,10 +48,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void DeleteIsRefusedWhileBusyOrWithAPrayerOpenOrNone()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 Ui.Answer("OK");
                 Ui.Click(form, "deletePrayerToolStripMenuItem");
                 Assert.StartsWith("No Prayer Files Exist|", Ui.Seen.Last());
@@ -120,10 +118,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void PrayersDeletedOrRenamedByHandKeepTrackingInStep()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string a = PrayerTests.WritePrayer(form, "a.prayer", "First.", "Anna", "x");
                 string b = PrayerTests.WritePrayer(form, "b.prayer", "Second.", "Anna", "y");
                 File.Delete(a);

@@ -13,10 +13,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void OptionsAreKeptAcrossStarts()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 Ui.Click(form, "showTheSplashScreenToolStripMenuItem");
                 Ui.Click(form, "showDidYouKnowToolStripMenuItem");
                 Ui.Get<ToolStripComboBox>(form, "cboFontSizes").SelectedItem = "14";
@@ -130,10 +128,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void ExitAsksAboutUnsavedPrayersAndRunningJobs()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 Ui.Click(form, "newToolStripMenuItem");
                 Ui.Answer("No");
                 Ui.Call(form, "Form1_KeyDown", form, new KeyEventArgs(Keys.Escape));

@@ -40,10 +40,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void PasswordIsSetThenChangedWithTheOldOne()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 PrayerTests.WritePrayer(form, "a.prayer", "Amen.", "Anna", "x");
                 string[] listed = null;
                 Ui.Answer((Action<Form>)(f => { Ui.PumpUntil(() => Ui.Get<ListBox>(f, "lstExistingAuthors").Items.Count > 0, 3000);
@@ -67,10 +65,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void PasswordFormRefusesBadInput()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 GivePassword(form, "Anna", "amen1");
                 foreach (var (author, old, pass, confirm, caption) in new[] {
                     ("Anna", "wrong", "grace2", "grace2", "Incorrect old password"),
@@ -101,10 +97,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void RemovePasswordNeedsTheRightPassword()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 GivePassword(form, "Anna", "amen1");
                 Action<Form> remove(string author, string password) => f =>
                 {
@@ -131,10 +125,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void PasswordedAuthorsPrayersNeedTheSessionAuthor()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string anna = PrayerTests.WritePrayer(form, "anna.prayer", "Keep my family safe.", "Anna", "family");
                 PrayerTests.WritePrayer(form, "ben.prayer", "Keep my family well.", "Ben", "family");
                 GivePassword(form, "Anna", "amen1");

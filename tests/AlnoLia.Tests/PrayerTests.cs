@@ -23,10 +23,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void PrayerSavedAndLoadedComesBackWithItsFields()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string path = WritePrayer(form, "morning.prayer", "Lord, guide this day.", "Anna", "morning;guidance");
 
                 clsPrayerInfo tracker;
@@ -69,10 +67,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void InterfaceToggleShowsTheWelcomeAndStylesThePrayerBox()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 Ui.Click(form, "myPrayersInterfaceToolStripMenuItem");
                 var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
                 Assert.True(Ui.Get<Panel>(form, "pnlMyPrayers").Visible);
@@ -106,10 +102,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void SaveChecksRefuseOrAskBeforeSaving()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 foreach (var (content, author, tags, caption) in new[] {
                     ("", "Anna", "x", "No Prayer Content Available"),
                     ("Amen.", "Anna", "(x)", "No parentheses allowed in tags"),
@@ -148,10 +142,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void LoadingChecksTheFileAndLeavingAnEditedPrayerAsks()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string path = WritePrayer(form, "a.prayer", "Amen.", "Anna", "x");
                 string foreign = Path.Combine(Ui.MyPrayers, "notes.txt");
                 File.WriteAllText(foreign, "plain text");
@@ -182,10 +174,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void PrayerBoxMenuTagsCopiesSelectsAndExports()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 NewPrayer(form, "Bless the harvest, Lord.", "Anna", "thanks");
                 var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
                 rtb.Select(10, 8);

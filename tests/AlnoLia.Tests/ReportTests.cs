@@ -24,10 +24,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void ReportCountsWordsAndHighlightsAWord()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 PrayerTests.WritePrayer(form, "a.prayer", "Praise the Lord. Praise him.", "Anna", "x");
                 PrayerTests.WritePrayer(form, "b.prayer", "Thank the Lord", "Anna", "y");
                 string shown = null, words = null, perFile = null, allFiles = null, filesExamined = null;
@@ -56,10 +54,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void ClosingAReportAddsItsSummaryOncePerNumberOfFiles()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 string summary = null;
                 Ui.Answer((Action<Form>)(f => { summary = Ui.All(f).OfType<TextBox>().Single().Text; f.Close(); }));
                 Ui.Click(form, "viewSummaryCompiledToolStripMenuItem");
@@ -82,10 +78,8 @@ namespace AlnoLia.Tests
         [Fact]
         public void ReportIsRefusedWhileAnotherJobRuns()
         {
-            Ui.Fresh();
-            Ui.Run(() =>
+            Ui.WithProgram(form =>
             {
-                Form1 form = Ui.Start();
                 foreach (var (worker, caption) in new[] {
                     ("bgCompileReport", "Report is already being built"),
                     ("bgWorkerFileCopier", "Synching in progress..."),

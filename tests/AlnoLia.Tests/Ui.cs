@@ -88,6 +88,13 @@ namespace AlnoLia.Tests
             if (failure != null) throw new Exception(failure.Message + " Dialogs seen: " + string.Join(" / ", Seen), failure);
         }
 
+        // A clean home, then the body with the program started, on the UI thread.
+        public static void WithProgram(Action<Form1> body)
+        {
+            Fresh();
+            Run(() => body(Start()));
+        }
+
         public static Form1 Start()
         {
             var form = new Form1();
