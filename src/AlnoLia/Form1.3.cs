@@ -354,7 +354,7 @@ namespace AlnoLia
                     message += "This tracker will reference prayer file named \"" + this._trackerInfo.filename + "\"" + Environment.NewLine + Environment.NewLine;
                     message += "This prayer file's size is " + this._trackerInfo.filesize.ToString() + " bytes.";
                     this.createTrackingFileForAssocPrayerFile(this.trackerToCreate, this._trackerInfo);
-                    string directory = Path.Combine(this.pathToMyPrayers, this._trackerInfo.filename);
+                    string directory = this._trackerInfo.fullpath;
                     string backupPath = Path.Combine(this.backupDirectory, this._trackerInfo.filename);
                     if (Directory.Exists(this.backupDirectory))
                     {

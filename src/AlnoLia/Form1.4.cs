@@ -377,7 +377,7 @@ namespace AlnoLia
                         {
                             BinaryFormatter bf = new BinaryFormatter();
                             clsPrayer kp = (clsPrayer)bf.Deserialize(fs);
-                            string formattedPrayerContent = kp.content.Trim().ToLower();
+                            string formattedPrayerContent = kp.content.ToLower();
                             if (formattedPrayerContent.Contains(lookForThisWord))
                             {
                                 matchFound = true;
@@ -834,13 +834,13 @@ namespace AlnoLia
                             }
 
                             DirectoryInfo trackingInfo = new DirectoryInfo(this.pathToTrackingDirectory);
-                            FileInfo[] tFiles = prayersdir.GetFiles();
+                            FileInfo[] tFiles = trackingInfo.GetFiles();
                             string expectedFile = String.Empty;
 
                             foreach (FileInfo fi in tFiles)
                             {
                                 expectedFile = System.IO.Path.Combine(this.pathToMyPrayers, System.IO.Path.GetFileName(fi.FullName));
-                                if (!System.IO.File.Exists(expectedFile))
+                                if (!System.IO.File.Exists(expectedFile) && Path.GetFileNameWithoutExtension(fi.FullName) != compatWithv1036AndLater)
                                 {
                                     //Delete the file ...
                                     System.IO.File.Delete(fi.FullName);

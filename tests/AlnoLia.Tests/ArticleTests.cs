@@ -133,7 +133,8 @@ namespace AlnoLia.Tests
                 Ui.Click(form, "aboutToolStripMenuItem");
                 Assert.StartsWith("About \"Christian Prayer Minder\" v" + typeof(Form1).Assembly.GetName().Version, Ui.Seen[0]);
                 Assert.Contains("1.0.4.0", history);
-                Assert.Contains(Ui.Seen, s => s.StartsWith("\"Solleno's Prayer Minder\" Credits|"));
+                // Each credit stands on its own line.
+                Assert.Contains(Ui.Seen, s => s.StartsWith("\"Solleno's Prayer Minder\" Credits|") && s.Contains("verse.\nPlaceholder"));
                 Assert.Contains(Ui.Seen, s => s.StartsWith("ReadMe.txt|AlnoLia keeps a journal"));
             });
         }

@@ -96,12 +96,22 @@ namespace AlnoLia.Tests
                 // A prayer only in the backup is restored, and gets a tracking file.
                 Assert.True(File.Exists(Path.Combine(Ui.MyPrayers, "lost.prayer")));
                 Assert.True(File.Exists(Path.Combine(backup, "a.prayer")));
+                // A tracking file whose prayer is gone is removed at the next synchronisation; the
+                // marker file stays.
+                File.WriteAllText(Path.Combine(Ui.Tracking, "gone.prayer"), "");
                 Ui.Call(form, "callFileCopier");
                 Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(Ui.Tracking, "lost.prayer"))));
+                Assert.True(Ui.PumpUntil(() => !File.Exists(Path.Combine(Ui.Tracking, "gone.prayer"))));
+                Assert.True(File.Exists(Path.Combine(Ui.Tracking, "compatWithv1036AndLater")));
 
                 // A prayer saved now is copied there too.
                 PrayerTests.WritePrayer(form, "b.prayer", "Second.", "Anna", "x");
                 Assert.True(File.Exists(Path.Combine(backup, "b.prayer")));
+                // So is one saved outside MyPrayers.
+                PrayerTests.NewPrayer(form, "Elsewhere.", "Anna", "x");
+                Ui.Answer("file:" + Ui.Scratch("elsewhere.prayer"), "Yes");
+                Ui.Click(form, "saveToolStripMenuItem");
+                Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(backup, "elsewhere.prayer"))));
                 Ui.Answer("Yes");
                 Ui.Click(form, "exitToolStripMenuItem1");
                 form.Dispose();
@@ -126,12 +136,9 @@ namespace AlnoLia.Tests
                 Assert.True(Ui.PumpUntil(() => !File.Exists(Path.Combine(Ui.Tracking, "a.prayer"))));
                 Assert.True(Ui.PumpUntil(() => Ui.Get<ToolStripStatusLabel>(form, "statusLabelFiles").Text.StartsWith("1 file ")));
 
-                // Mono's watcher reports a rename as a deletion and a creation, so the test raises
-                // the Renamed event that Windows' watcher gives.
-                Ui.Get<FileSystemWatcher>(form, "fsw").EnableRaisingEvents = false;
-                File.Move(b, Path.Combine(Ui.MyPrayers, "renamed.prayer"));
-                Ui.Call(form, "fsw_Renamed", null, new RenamedEventArgs(WatcherChangeTypes.Renamed, Ui.MyPrayers, "renamed.prayer", "b.prayer"));
-                Assert.True(File.Exists(Path.Combine(Ui.Tracking, "renamed.prayer")));
+                // Renamed as a user does, with mv (Mono's File.Move links and unlinks instead).
+                System.Diagnostics.Process.Start("mv", "\"" + b + "\" \"" + Path.Combine(Ui.MyPrayers, "renamed.prayer") + "\"").WaitForExit();
+                Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(Ui.Tracking, "renamed.prayer"))));
                 Assert.False(File.Exists(Path.Combine(Ui.Tracking, "b.prayer")));
             });
         }

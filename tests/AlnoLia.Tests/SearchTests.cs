@@ -13,7 +13,7 @@ namespace AlnoLia.Tests
         {
             Form1 form = Ui.Start();
             PrayerTests.WritePrayer(form, "morning.prayer", "Lord, guide this day.", "Anna", "morning;guidance");
-            PrayerTests.WritePrayer(form, "evening.prayer", "Thank you for the rest of this evening.", "Ben", "thanks");
+            PrayerTests.WritePrayer(form, "evening.prayer", "\nThank you for the rest of this evening.", "Ben", "thanks");
             string old = PrayerTests.WritePrayer(form, "old.prayer", "Old words of thanks.", "Anna", "thanks");
             // The old prayer was last changed 40 days ago.
             DateTime then = DateTime.Now.AddDays(-40);
@@ -92,7 +92,8 @@ namespace AlnoLia.Tests
                 list.SelectedIndex = 0;
                 Ui.Call(form, "lstSearchResults_DoubleClick", list, EventArgs.Empty);
                 var rtb = Ui.Get<RichTextBox>(form, "rtbMyPrayers");
-                Assert.Equal("Thank you for the rest of this evening.", rtb.Text);
+                // The prayer begins with a blank line, which the selection counts.
+                Assert.Equal("\nThank you for the rest of this evening.", rtb.Text);
                 Assert.Equal("rest of this", rtb.SelectedText);
             });
         }

@@ -77,6 +77,8 @@ namespace AlnoLia.Tests
                 finally
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                    // Takes up a quit left by File > Exit, which would end the next test's first dialog.
+                    Application.DoEvents();
                     answerer?.Dispose();
                     answerer = null;
                     replies.Clear();
