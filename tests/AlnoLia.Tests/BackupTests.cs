@@ -101,7 +101,8 @@ namespace AlnoLia.Tests
                 File.WriteAllText(Path.Combine(Ui.Tracking, "gone.prayer"), "");
                 Ui.Call(form, "callFileCopier");
                 Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(Ui.Tracking, "lost.prayer"))));
-                Assert.True(Ui.PumpUntil(() => !File.Exists(Path.Combine(Ui.Tracking, "gone.prayer"))));
+                Assert.True(Ui.PumpUntil(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerFileCopier").IsBusy));
+                Assert.False(File.Exists(Path.Combine(Ui.Tracking, "gone.prayer")));
                 Assert.True(File.Exists(Path.Combine(Ui.Tracking, "compatWithv1036AndLater")));
 
                 // A prayer saved now is copied there too.

@@ -36,8 +36,6 @@ namespace Drarotra.Dialogs.Logging
                 {
                     sw.WriteLine(DateTime.Now.ToString() + "  " + text);
                 }
-                // Only the first write may start the file afresh; every later one appends.
-                _appendToLogFile = true;
             }
         }// write
 
