@@ -159,7 +159,7 @@ namespace AlnoLia
                         }
 
                         //Calculate average (single) word length within file
-                        string[] words = prayer.content.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] words = beltalin.parseWordsViaSinglespaceDelimeter(prayer.content);
                         int sizeOfAllWords = 0;
                         int countWords = 0;
                         foreach (string s in words)

@@ -452,9 +452,9 @@ namespace AlnoLia
             lblLatestCreated.Text += clsGetDurationDesc.getDurationDescMultipleUnits(sinceLatest.TotalMilliseconds) + " ago)";
 
             TimeSpan overallDelta = _report.latestCreated.Subtract(_report.earliestCreated);
-            // Divides the span from the earliest to the latest creation by the file count. For
-            // example, 3 files spread over 9 days gives 3 days.
-            double msOverallAvg = overallDelta.TotalMilliseconds / _report.totFilesExamined;
+            // Divides the span from the earliest to the latest creation by the number of intervals,
+            // one fewer than the files. For example, 3 files spread over 9 days gives 4.5 days.
+            double msOverallAvg = overallDelta.TotalMilliseconds / Math.Max(_report.totFilesExamined - 1, 1);
             _msAvgBetween = "Average time between prayers: " + clsGetDurationDesc.getDurationDesc(msOverallAvg);
 
             lblFilesExamined.Text += clsGetDurationDesc.getDurationDescMultipleUnits(msOverallAvg);

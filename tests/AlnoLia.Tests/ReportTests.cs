@@ -27,13 +27,16 @@ namespace AlnoLia.Tests
             Ui.WithProgram(form =>
             {
                 PrayerTests.WritePrayer(form, "a.prayer", "Praise the Lord. Praise him.", "Anna", "x");
-                PrayerTests.WritePrayer(form, "b.prayer", "Thank the Lord", "Anna", "y");
-                string shown = null, words = null, perFile = null, allFiles = null, filesExamined = null;
+                PrayerTests.WritePrayer(form, "b.prayer", "Thank the\nLord", "Anna", "y");
+                string shown = null, words = null, perFile = null, allFiles = null, filesExamined = null, shortest = null, wordsInB = null;
                 Compile(form, f =>
                 {
                     filesExamined = Ui.Get<Label>(f, "lblFilesExamined").Text;
                     allFiles = Ui.Get<Label>(f, "lblTotalWordsAllFiles").Text;
+                    shortest = Ui.Get<Label>(f, "lblShortestBetweenCreations").Text;
                     var files = Ui.Get<ListBox>(f, "lstBoxPrayerFiles");
+                    files.SelectedIndex = files.Items.IndexOf("b.prayer");
+                    wordsInB = Ui.Get<Label>(f, "lblTotWordsSelectedFile").Text;
                     files.SelectedIndex = files.Items.IndexOf("a.prayer");
                     var list = Ui.Get<ListBox>(f, "lstBoxTotWordsInFile");
                     words = string.Join(",", list.Items.Cast<string>());
@@ -43,7 +46,10 @@ namespace AlnoLia.Tests
                     Ui.Call(f, "lstBoxTotWordsInFile_DoubleClick", list, EventArgs.Empty);
                 });
                 Assert.Contains("Prayer Files Examined: 2 files", filesExamined);
-                Assert.Contains("Average time between prayers: ", filesExamined);
+                // One interval between two prayers: the average is that interval.
+                Match interval = Regex.Match(shortest, ": (.+) \\((.+)\\)$");
+                Assert.EndsWith("prayers: " + interval.Groups[2] + " (" + interval.Groups[1] + ")", filesExamined);
+                Assert.Equal("Words in selected prayer file: [3] {3}", wordsInB);
                 Assert.Equal("him | 1,Lord | 1,Praise | 2,the | 1", words);
                 Assert.Equal("Average word-length in selected file: 4.8", perFile);
                 Assert.Contains("examined: [8]", allFiles);
@@ -65,6 +71,7 @@ namespace AlnoLia.Tests
                 Compile(form, f => { });
                 Compile(form, f => { });
                 Assert.Single(Regex.Matches(File.ReadAllText(Cumulative), "Prayer Files Examined: 1 file "));
+                Assert.Contains("Average time between prayers: 0 ms", File.ReadAllText(Cumulative));
                 PrayerTests.WritePrayer(form, "b.prayer", "Thank the Lord", "Anna", "y");
                 Compile(form, f => { });
                 Assert.Single(Regex.Matches(File.ReadAllText(Cumulative), "Prayer Files Examined: 2 files "));
