@@ -8,11 +8,16 @@ namespace AlnoLia.Tests
 {
     public class BackupTests
     {
+        private static void SynchronisationEnds(Form1 form)
+        {
+            Assert.True(Ui.PumpUntil(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerFileCopier").IsBusy));
+        }
+
         private static void ChooseBackupFolder(Form1 form, string folder)
         {
             Ui.Answer("OK", "folder:" + folder, "OK");
             Ui.Click(form, "copyNewFilesToBackupDirectoryToolStripMenuItem");
-            Assert.True(Ui.PumpUntil(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerFileCopier").IsBusy));
+            SynchronisationEnds(form);
         }
 
         [Fact]
@@ -101,7 +106,7 @@ namespace AlnoLia.Tests
                 File.WriteAllText(Path.Combine(Ui.Tracking, "gone.prayer"), "");
                 Ui.Call(form, "callFileCopier");
                 Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(Ui.Tracking, "lost.prayer"))));
-                Assert.True(Ui.PumpUntil(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerFileCopier").IsBusy));
+                SynchronisationEnds(form);
                 Assert.False(File.Exists(Path.Combine(Ui.Tracking, "gone.prayer")));
                 Assert.True(File.Exists(Path.Combine(Ui.Tracking, "compatWithv1036AndLater")));
 
