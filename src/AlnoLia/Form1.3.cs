@@ -482,11 +482,15 @@ namespace AlnoLia
                             this.sessionAuthor = strArray[0];
                             this.sessionPassword = strArray[1];
                         }
-                        File.Delete(p);
                     }
                     catch (Exception exceptionxx)
                     {
                         this.log.write("Exception accessing session data from file: " + exceptionxx.Message);
+                    }
+                    finally
+                    {
+                        // Deleted even when it could not be read, so it is not read again at every tick.
+                        File.Delete(p);
                     }
                 }
             }

@@ -66,6 +66,7 @@ namespace AlnoLia
                     try
                     {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new clsReportForm.PrayerFileBinder();
                         clsPrayer prayer = (clsPrayer)bf.Deserialize(fs);
 
                         DateTime creationDate = System.IO.File.GetCreationTime(fi.FullName);
@@ -265,7 +266,7 @@ namespace AlnoLia
             lstWordsByFreq.Sorted = true;
 
             //Make a second ListBox of unique words with their frequency counts
-            ListBox lstIgnoringCase = beltalin.convertArrayListIntoListboxOfUniqueEntriesWithFrequencyCount(allWords);
+            ListBox lstIgnoringCase = beltalin.convertArrayListIntoListboxOfUniqueEntriesWithFreqCntDisregardingCase(allWords);
             lstIgnoringCase.Sorted = true;
 
             string simpleConcatOfAllWords = String.Empty;
@@ -376,6 +377,7 @@ namespace AlnoLia
                         try
                         {
                             BinaryFormatter bf = new BinaryFormatter();
+                            bf.Binder = new clsReportForm.PrayerFileBinder();
                             clsPrayer kp = (clsPrayer)bf.Deserialize(fs);
                             string formattedPrayerContent = kp.content.ToLower();
                             if (formattedPrayerContent.Contains(lookForThisWord))
@@ -784,6 +786,7 @@ namespace AlnoLia
                                 try
                                 {
                                     BinaryFormatter bf = new BinaryFormatter();
+                                    bf.Binder = new clsReportForm.PrayerFileBinder();
                                     clsPrayer kp = (clsPrayer)bf.Deserialize(fs);
                                     clsPrayerInfo info = new clsPrayerInfo();
 

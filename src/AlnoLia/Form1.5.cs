@@ -80,16 +80,27 @@ namespace AlnoLia
                             {
                                 ans = "A loaded prayer has been modified. Discard it and download the available installer for an updated version of this application?";
                                 if (DialogResult.No == MessageBox.Show(ans, "Discard modified prayer and download update?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                                {
+                                    updateToolStripMenuItem.Enabled = true;
+                                    this.Cursor = System.Windows.Forms.Cursors.Default;
+                                    this.Text = appTitle;
                                     return;
+                                }
                             }
-                            else
+                            //a new prayer is kept until the user is asked about it below...
+                            else if (blnWorkingOnNewPrayer == false)
                                 clearMyPrayerFields();
 
                             if (blnWorkingOnNewPrayer == true)
                             {
                                 ans = "You're currently working on a new prayer. Discard it and download the available installer for an updated version of this application?";
                                 if (DialogResult.No == MessageBox.Show(ans, "Discard modified prayer and download update?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
+                                {
+                                    updateToolStripMenuItem.Enabled = true;
+                                    this.Cursor = System.Windows.Forms.Cursors.Default;
+                                    this.Text = appTitle;
                                     return;
+                                }
                             }
                             else
                                 clearMyPrayerFields();
@@ -127,6 +138,7 @@ namespace AlnoLia
                     updateToolStripMenuItem.Enabled = true;
                     blnDownloadingUpdateInstaller = false;
                     this.Cursor = System.Windows.Forms.Cursors.Default;
+                    this.Text = appTitle;
                     //exception may require special attention...
                     string x = ex.Message;
                     if (ex.Message.Contains("outside the bounds") == true || ex.Message.Contains("remote name could not be resolved") == true)
@@ -167,6 +179,7 @@ namespace AlnoLia
                 SplashScreen.BackgroundImage = AlnoLia.Properties.Resources.prayingHands_original;
                 this.Hide();
                 SplashScreen.Show();
+                SplashScreen.Refresh();
                 Thread.Sleep(sleep_delay);
                 SplashScreen.Dispose();
             }
@@ -296,6 +309,7 @@ namespace AlnoLia
             
             dlgform.ShowInTaskbar = false;
             dlgform.ShowDialog();
+            dlgform.Dispose();
         }
 
         private void exitApplication()
@@ -459,7 +473,7 @@ namespace AlnoLia
         {
             clsPrayerInfo p = new clsPrayerInfo();            
             p = o;            
-            using (FileStream fsTracker = new FileStream(pathToTrackerFile, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+            using (FileStream fsTracker = new FileStream(pathToTrackerFile, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 try
                 {

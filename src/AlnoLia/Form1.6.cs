@@ -747,9 +747,12 @@ namespace AlnoLia
 
             foreach (FileInfo file in info)
             {
-                // add the size of each file to the 'totSizeOfCombinedPrayerFiles' variable
+                // add the size of each prayer file to the 'totSizeOfCombinedPrayerFiles' variable
 
-                totSizeOfCombinedPrayerFiles = totSizeOfCombinedPrayerFiles + file.Length;
+                if (Path.GetFileName(file.FullName).ToLower() != "thumbs.db")
+                {
+                    totSizeOfCombinedPrayerFiles = totSizeOfCombinedPrayerFiles + file.Length;
+                }
             }
 
             string sizeOfCombinedPrayerFiles = clsGetFilesizeDescription.getFilesizeDesc(totSizeOfCombinedPrayerFiles).Trim();

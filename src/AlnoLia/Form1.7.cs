@@ -71,6 +71,7 @@ namespace AlnoLia
             {
                 msg = "What!!? The \"MyPrayers\" directory is gone! Did YOU do that? Search cannot run if there is no \"MyPrayers\" directory.";
                 MessageBox.Show(msg, "Missing \"MyPrayers\" Directory", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                btnBeginSearch.Enabled = true;
                 return;
 
             }
@@ -186,6 +187,7 @@ namespace AlnoLia
             if (DialogResult.No == MessageBox.Show(msg, "Proceed with Search?", MessageBoxButtons.YesNo,
                                               MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
             {
+                btnBeginSearch.Enabled = true;
                 return;
             }
 
@@ -196,6 +198,7 @@ namespace AlnoLia
             {
                 msg = "You're already running a Search! Please wait for the current Search to complete.";
                 MessageBox.Show(msg, "Search is Busy");
+                btnBeginSearch.Enabled = true;
                 return;
             }
 
@@ -206,6 +209,7 @@ namespace AlnoLia
             {
                 msg = "You shouldn't run a Search while a report is being compiled, because both processes must access the same files.";
                 MessageBox.Show(msg, "Please run Search after the current report is compiled.");
+                btnBeginSearch.Enabled = true;
                 return;
             }
 
@@ -213,6 +217,7 @@ namespace AlnoLia
             {
                 msg = "Files are currently being synched. Please wait and run your Search after synching completes.";
                 MessageBox.Show(msg, "Please let synching complete");
+                btnBeginSearch.Enabled = true;
                 return;
             }
 
@@ -580,10 +585,13 @@ namespace AlnoLia
                         return;
                     }
                 }
-                FileStream stream = new FileStream(sfd.FileName, FileMode.OpenOrCreate,
-                                       FileAccess.Write, FileShare.None);
+                FileStream stream = null;
                 try
                 {
+                    // Create empties a file being overwritten, so none of its old bytes remain.
+                    stream = new FileStream(sfd.FileName, FileMode.Create,
+                                       FileAccess.Write, FileShare.None);
+
                     // Stream myPrayer into file
 
                     BinaryFormatter formatter = new BinaryFormatter();
@@ -629,10 +637,13 @@ namespace AlnoLia
                     {
                         this.Text = appTitle;
                     }                    
+                    blnWorkingOnNewPrayer = false;
                 }
                 catch (Exception exc)
                 {
                     MessageBox.Show(exc.Message, "Problem in method saveCurrentPrayer()");
+                    // The prayer stays in the fields, unsaved, so that it can be saved again.
+                    return;
                 }
                 finally
                 {
@@ -641,10 +652,9 @@ namespace AlnoLia
                         stream.Close();
                     }
                     this.Cursor = Cursors.Default;
-                    blnWorkingOnNewPrayer = false;
                 }
-                // The fields are cleared and the loaded and modified flags reset once the dialog
-                // returned OK, whether or not serialization threw.
+                // The fields are cleared and the loaded and modified flags reset once the prayer
+                // is saved.
                 clearMyPrayerFields();
                 blnSavedPrayerHasBeenLoaded = false;
                 blnLoadedPrayerHasBeenModified = false;
@@ -679,7 +689,7 @@ namespace AlnoLia
 
             // The stream is opened outside the try. An exception from the FileStream constructor
             // therefore reaches the caller instead of being logged, and the finally does not run.
-            FileStream stream = new FileStream(fullpathOfTrackingFileToCreate, FileMode.OpenOrCreate,
+            FileStream stream = new FileStream(fullpathOfTrackingFileToCreate, FileMode.Create,
                                                FileAccess.Write, FileShare.None);
 
 
@@ -915,7 +925,7 @@ namespace AlnoLia
             setBackForeColors();
             string aStrCopy = rtbMyPrayers.Text;
             float fntSize = returnCurrentFontSizeOfMyPrayersRichTextBox();
-            if (cboColorScheme.SelectedText.ToLower().Contains("bold"))
+            if (cboColorScheme.Text.ToLower().Contains("bold"))
             {
                 rtbMyPrayers.Font = new Font(FntFam, fntSize,FontStyle.Bold);
             }

@@ -399,6 +399,7 @@ namespace AlnoLia
                 try
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new clsReportForm.PrayerFileBinder();
                     prayerInfo = (clsPrayer)formatter.Deserialize(fs);
 
                     // Check to see if the author named in the currently loaded prayer
@@ -582,6 +583,7 @@ namespace AlnoLia
             try
             {
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new clsReportForm.PrayerFileBinder();
                 this_prayerInfo = (clsPrayer)formatter.Deserialize(fs);
 
                 enableAllPrayerControls(true);

@@ -103,7 +103,7 @@ namespace AlnoLia
 			}
 			else {
 				lblInstruct.Text = "No prayer files are shown, ";
-				if (numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair > 1) {
+				if (numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair > 0) {
 					lblInstruct.Text += "even though there are " + numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair.ToString() + Environment.NewLine;
 					lblInstruct.Text += "prayer files. This is because all of the existing files are by" + Environment.NewLine;
 					lblInstruct.Text += "Authors that are passworded. Please use the Session Data" + Environment.NewLine;
@@ -143,6 +143,7 @@ namespace AlnoLia
 			FileStream fs = new FileStream(_pathToPrayerFileInQuestion, FileMode.Open, FileAccess.Read, FileShare.None);
 			try {
 				BinaryFormatter f = new BinaryFormatter();
+				f.Binder = new clsReportForm.PrayerFileBinder();
 				clsPrayer prayerToSet = (clsPrayer)f.Deserialize(fs);
 				author = prayerToSet.author.Trim().ToLower();
 			}
@@ -221,7 +222,9 @@ namespace AlnoLia
 				}
 				int numFiles = filesLessThumbDB;
 				foreach (FileInfo fi in filesInDir) {
-					lngTotalFileSize += fi.Length;
+					if (Path.GetFileName(fi.FullName).ToLower() != "thumbs.db") {
+						lngTotalFileSize += fi.Length;
+					}
 				}
 				string filesizeDesc = clsGetFilesizeDescription.getFilesizeDesc(lngTotalFileSize);
 				String strNewNumFiles = String.Empty;

@@ -372,11 +372,11 @@ namespace AlnoLia
 
             _totFiles = totalNumPrayerFiles;
 
-            // The byte total covers every file in the folder, while the count above leaves out
-            // thumbs.db.
+            // The byte total, like the count above, leaves out thumbs.db.
             foreach (FileInfo fi in fileInfos)
             {
-                totBytesAllPrayerFiles += fi.Length;
+                if (System.IO.Path.GetFileName(fi.FullName).ToLower() != "thumbs.db")
+                    totBytesAllPrayerFiles += fi.Length;
             }
 
             string combinedFileSizeDesc = clsGetFilesizeDescription.getFilesizeDesc(totBytesAllPrayerFiles).Trim();
@@ -518,11 +518,11 @@ namespace AlnoLia
                 // FileShare.None keeps other opens of this prayer file out until the using block
                 // ends. That block includes the modal ShowDialog below, so the file stays locked
                 // while the prayer is shown.
-                using (var stream = new FileStream(pathCandidate, FileMode.Open, FileAccess.Read, FileShare.None))
+                try
                 {
-                    // Only errors raised after the file is opened reach this handler. A failure
-                    // opening the file propagates out of the event handler.
-                    try
+                    // A failure opening the file (deleted, or open elsewhere) reaches the handler
+                    // below too.
+                    using (var stream = new FileStream(pathCandidate, FileMode.Open, FileAccess.Read, FileShare.None))
                     {
                         BinaryFormatter binFormatter = new BinaryFormatter();
                         // The binder limits which types the stream may create; any other type
@@ -580,7 +580,7 @@ namespace AlnoLia
                             }//if punct != 0   
                         }
                         s = s.Trim();
-                        Form shwPrayer = new Form();
+                        using (Form shwPrayer = new Form())
                         {
                             var textBox = new TextBox();
                             shwPrayer.Controls.Add(textBox);
@@ -600,18 +600,18 @@ namespace AlnoLia
                             shwPrayer.Text = "Look for _SELECTED_ word...";
                             shwPrayer.ShowDialog();
                         }//ShowPrayer form
-                    }//try
-                    catch (Exception ex)
-                    {
-                        MessageBox.Show(ex.Message, "Error in clsReportForm::lstBoxTotWordsInFile_DoubleClick()");
-                    }
+                    }//using
+                }//try
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Error in clsReportForm::lstBoxTotWordsInFile_DoubleClick()");
                 }
 
             }//if Selectedindex > -1
         }//lstBoxTotWordsInFile_DoubleClick()
 
         //restricts the types a prayer file may contain when it is deserialized
-        private sealed class PrayerFileBinder : SerializationBinder
+        internal sealed class PrayerFileBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {

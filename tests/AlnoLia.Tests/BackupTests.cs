@@ -73,6 +73,13 @@ namespace AlnoLia.Tests
                     Ui.Click(form, "deletePrayerToolStripMenuItem");
                 });
                 Assert.StartsWith("Background thread is busy|", Ui.Seen.Last());
+
+                // A file holding another kind of object is refused before that object is made.
+                using (var fs = File.Create(Path.Combine(Ui.MyPrayers, "version.prayer")))
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new Version(1, 0));
+                Ui.Answer("OK", (Action<Form>)(f => f.Close()));
+                Ui.Click(form, "deletePrayerToolStripMenuItem");
+                Assert.Contains(Ui.Seen, s => s.StartsWith("|Unexpected type in prayer file: System.Version"));
             });
         }
 

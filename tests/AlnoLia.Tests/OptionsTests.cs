@@ -110,6 +110,17 @@ namespace AlnoLia.Tests
                 Assert.StartsWith("No update is currently available|", Ui.Seen.Last());
                 Assert.False(File.Exists(installer));
 
+                // Declining to discard a new prayer keeps it, and leaves Update ready for another try.
+                PrayerTests.NewPrayer(form, "Amen.", "Anna", "x");
+                CheckForUpdate(form, "9.0.0.0", 100, 100, "No");
+                Assert.StartsWith("Discard modified prayer and download update?|You're currently working on a new prayer", Ui.Seen.Last());
+                Assert.Equal("Amen.", Ui.Get<RichTextBox>(form, "rtbMyPrayers").Text);
+                Assert.True(Ui.Get<ToolStripMenuItem>(form, "updateToolStripMenuItem").Enabled);
+                Assert.DoesNotContain("update", form.Text);
+                Assert.False(File.Exists(installer));
+                Ui.Answer("Yes");
+                Ui.Click(form, "btnExitMyPrayers");
+
                 Ui.Seen.Clear();
                 CheckForUpdate(form, "9.0.0.0", 50000, 50000, "No");
                 Assert.StartsWith("Download Completed|", Ui.Seen.Last());

@@ -138,6 +138,10 @@ namespace AlnoLia.Tests
                 Ui.Click(form, "saveToolStripMenuItem");
                 Assert.StartsWith("Obtain Session Data Now?|", Ui.Seen.Last());
                 Assert.Equal(2, Directory.GetFiles(Ui.MyPrayers).Length);
+                // Yes offers the session data; leaving it without the password does not go on to save.
+                Ui.Answer("Yes", (Action<Form>)(f => f.Close()));
+                Ui.Click(form, "saveToolStripMenuItem");
+                Assert.StartsWith("Session Data Dialog|", Ui.Seen.Last());
                 Ui.Click(form, "btnExitMyPrayers");
 
                 // Loading Anna's prayer is refused likewise.

@@ -50,6 +50,20 @@ namespace AlnoLia.Tests
                 Ui.Answer("file:" + path);
                 Ui.Click(form, "loadToolStripMenuItem");
                 Assert.Equal("Answered on Friday", Ui.Get<TextBox>(form, "txtAnswers").Text);
+
+                // Saved again with less text and fewer tags: neither file keeps bytes past its end.
+                Ui.Get<RichTextBox>(form, "rtbMyPrayers").Text = "Amen.";
+                Ui.Get<TextBox>(form, "txtAddRemoveTag").Text = "x";
+                Ui.Answer("file:" + path, "OK");
+                Ui.Click(form, "saveToolStripMenuItem");
+                string tracking = Path.Combine(Ui.Tracking, "morning.prayer");
+                Assert.True(Ui.PumpUntil(() => { using (var fs = File.OpenRead(tracking)) return ((clsPrayerInfo)new BinaryFormatter().Deserialize(fs)).tags == "x"; }));
+                foreach (string file in new[] { path, tracking })
+                    using (var fs = File.OpenRead(file))
+                    {
+                        new BinaryFormatter().Deserialize(fs);
+                        Assert.Equal(fs.Length, fs.Position);
+                    }
             });
         }
     
@@ -136,6 +150,16 @@ namespace AlnoLia.Tests
                 Ui.Click(form, "saveToolStripMenuItem");
                 Assert.StartsWith("Save in alternate directory?|", Ui.Seen.Last());
                 Assert.False(File.Exists(elsewhere));
+
+                // A file held open elsewhere is not saved over; the prayer stays, to be saved again.
+                NewPrayer(form, "Held prayer.", "Anna", "x");
+                using (File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Ui.Answer("file:" + path, "OK", "OK");
+                    Ui.Click(form, "saveToolStripMenuItem");
+                }
+                Assert.StartsWith("Problem in method saveCurrentPrayer()|", Ui.Seen.Last());
+                Assert.Equal("Held prayer.", Ui.Get<RichTextBox>(form, "rtbMyPrayers").Text);
             });
         }
 
@@ -150,6 +174,12 @@ namespace AlnoLia.Tests
                 Ui.Answer("file:" + foreign, "OK");
                 Ui.Click(form, "loadToolStripMenuItem");
                 Assert.StartsWith("Attempted to load invalid file-type|It appears that you attempted to load a file that was not created", Ui.Seen.Last());
+                // A file holding another kind of object is refused before that object is made.
+                string other = Path.Combine(Ui.MyPrayers, "version.prayer");
+                using (var fs = File.Create(other)) new BinaryFormatter().Serialize(fs, new Version(1, 0));
+                Ui.Answer("file:" + other, "OK");
+                Ui.Click(form, "loadToolStripMenuItem");
+                Assert.StartsWith("|Unexpected type in prayer file: System.Version", Ui.Seen.Last());
 
                 File.Delete(Path.Combine(Ui.Tracking, "a.prayer"));
                 Ui.Answer("file:" + path, "OK");

@@ -27,7 +27,7 @@ namespace AlnoLia.Tests
             Ui.WithProgram(form =>
             {
                 PrayerTests.WritePrayer(form, "a.prayer", "Praise the Lord. Praise him.", "Anna", "x");
-                PrayerTests.WritePrayer(form, "b.prayer", "Thank the\nLord", "Anna", "y");
+                PrayerTests.WritePrayer(form, "b.prayer", "Thank the\nlord", "Anna", "y");
                 string shown = null, words = null, perFile = null, allFiles = null, filesExamined = null, shortest = null, wordsInB = null;
                 Compile(form, f =>
                 {
@@ -44,7 +44,12 @@ namespace AlnoLia.Tests
                     list.SelectedIndex = list.Items.IndexOf("Lord | 1");
                     Ui.Answer((Action<Form>)(p => { shown = Ui.All(p).OfType<TextBox>().Single().Text; p.Close(); }));
                     Ui.Call(f, "lstBoxTotWordsInFile_DoubleClick", list, EventArgs.Empty);
+                    // A prayer deleted while the report is open is reported, not thrown.
+                    File.Delete(Path.Combine(Ui.MyPrayers, "a.prayer"));
+                    Ui.Answer("OK");
+                    Ui.Call(f, "lstBoxTotWordsInFile_DoubleClick", list, EventArgs.Empty);
                 });
+                Assert.StartsWith("Error in clsReportForm::lstBoxTotWordsInFile_DoubleClick()|", Ui.Seen.Last());
                 Assert.Contains("Prayer Files Examined: 2 files", filesExamined);
                 // One interval between two prayers: the average is that interval.
                 Match interval = Regex.Match(shortest, ": (.+) \\((.+)\\)$");
@@ -52,7 +57,8 @@ namespace AlnoLia.Tests
                 Assert.Equal("Words in selected prayer file: [3] {3}", wordsInB);
                 Assert.Equal("him | 1,Lord | 1,Praise | 2,the | 1", words);
                 Assert.Equal("Average word-length in selected file: 4.8", perFile);
-                Assert.Contains("examined: [8]", allFiles);
+                // "Lord" and "lord" count once among the words disregarding case.
+                Assert.Contains("examined: [8] {5}", allFiles);
                 Assert.Equal("Praise the _LORD_. Praise him.", shown);
             });
         }

@@ -126,6 +126,19 @@ namespace AlnoLia.Tests
                 Ui.Answer("OK");
                 Ui.Click(form, "btnBeginSearch");
                 Assert.StartsWith("Missing Tracking File(s)|", Ui.Seen.Last());
+
+                // Answering No, or finding MyPrayers gone, leaves Begin Search ready for another try.
+                Ui.Get<ComboBox>(form, "cboSearchType").SelectedIndex = 2;
+                Ui.Get<TextBox>(form, "txtAddRemoveTag").Text = "thanks";
+                Ui.Answer("No");
+                Ui.Click(form, "btnBeginSearch");
+                Assert.StartsWith("Proceed with Search?|", Ui.Seen.Last());
+                Assert.True(Ui.Get<Button>(form, "btnBeginSearch").Enabled);
+                Directory.Delete(Ui.MyPrayers, true);
+                Ui.Answer("OK");
+                Ui.Click(form, "btnBeginSearch");
+                Assert.StartsWith("Missing \"MyPrayers\" Directory|", Ui.Seen.Last());
+                Assert.True(Ui.Get<Button>(form, "btnBeginSearch").Enabled);
             });
         }
     }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -23,6 +24,8 @@ namespace AlnoLia.Tests
                 Assert.True(Directory.Exists(Ui.Tracking));
                 Assert.True(Directory.Exists(Path.Combine(Ui.AppData, "passwords")));
                 Assert.Equal("1", File.ReadAllText(Path.Combine(Ui.AppData, "timesExecuted.txt")).Trim());
+                // The background picture is drawn afresh each time, even within one clock tick.
+                Assert.True(Enumerable.Range(0, 10).Select(i => Drarotra.OftenNeededMethods.beltalin.returnRandomIntegerBetweenMin_And_MaxMinusOne(1, 21)).Distinct().Count() > 1);
             });
         }
     }

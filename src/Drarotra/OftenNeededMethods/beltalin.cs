@@ -98,9 +98,14 @@ namespace Drarotra.OftenNeededMethods
             }
             else
             {
-                // Only the last digit decides the suffix: 23 gives "rd", 40 gives "th". Only the
-                // suffix is returned, not the number.
+                // The last digit decides the suffix: 23 gives "rd", 40 gives "th", save for the
+                // teens, 11 to 13 (and 111 to 113), which take "th". Only the suffix is returned,
+                // not the number.
                 _string2 = _num.ToString().Substring(_num.ToString().Length - 1, 1);
+                if (_num % 100 >= 11 && _num % 100 <= 13)
+                {
+                    _string2 = "0";
+                }
             }
 
             switch (_string2)
@@ -729,11 +734,12 @@ namespace Drarotra.OftenNeededMethods
                     Regkey.Close();
                     Regkey = Registry.CurrentUser.OpenSubKey(runKey, true);
                     Regkey.SetValue(AppName, Application.ExecutablePath.ToString());
-                    Regkey.Close();
                 }
+                Regkey.Close();
             }
             else
             {
+                Regkey.Close();
                 Regkey = Registry.CurrentUser.OpenSubKey(runKey, true);
                 // false means no exception when the value is absent.
                 Regkey.DeleteValue(AppName, false);
@@ -802,7 +808,8 @@ namespace Drarotra.OftenNeededMethods
                 {
                     if (s.Trim().ToLower() == foo)
                     {
-                        newList.Remove(foo);
+                        // s, not foo: the copy in the list keeps its case and spaces.
+                        newList.Remove(s);
                         entryCount++;
                     }
                 }
@@ -977,11 +984,11 @@ namespace Drarotra.OftenNeededMethods
             return (retVal + 1); //last line wouldn't normally be counted, but counts as a carriage return/line feed
         }
 
+        // One generator for every call, so calls made within the same clock tick still differ.
+        private static Random r = new Random();
+
         public static int returnRandomIntegerBetweenMin_And_MaxMinusOne(int min, int max)
         {
-            // The cast to int happens before the division. Calls made within the same clock tick
-            // get the same seed and so the same number.
-            Random r = new Random((int)DateTime.Now.Ticks / 10000);
             // max is exclusive. min equal to max returns min, and min greater than max throws
             // ArgumentOutOfRangeException.
             int retVal = r.Next(min, max);
@@ -1124,13 +1131,12 @@ namespace Drarotra.OftenNeededMethods
                 for (int i = 0; i < words.Length; ++i)
                 {
                     counter += words[i].Length + 1;
-                    // The word that overflows starts the new line, but the counter restarts at
-                    // zero instead of at that word's length. Example: "aa bb cc", 5, "\n" gives
-                    // "aa \nbb cc".
+                    // The word that overflows starts the new line, so the counter restarts at
+                    // that word's length. Example: "aa bb cc", 5, "\n" gives "aa \nbb \ncc".
                     if (i != 0 && counter > charCount)
                     {
                         builder.Append(breakText);
-                        counter = 0;
+                        counter = words[i].Length + 1;
                     }
                     builder.Append(words[i] + ' ');
                 }

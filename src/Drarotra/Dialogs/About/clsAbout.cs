@@ -210,10 +210,14 @@ namespace Drarotra.Dialogs.About
             {
                 if (File.Exists(devPicPath))
                 {
-                    FileStream fs = new FileStream(devPicPath,
-                        FileMode.Open, FileAccess.Read);
-                    _picture.Image = Image.FromStream(fs);
-                    fs.Dispose();
+                    // The image is copied, since an image read from a stream needs that stream
+                    // for as long as it is drawn.
+                    using (FileStream fs = new FileStream(devPicPath,
+                        FileMode.Open, FileAccess.Read))
+                    using (Image fromFile = Image.FromStream(fs))
+                    {
+                        _picture.Image = new Bitmap(fromFile);
+                    }
                 }
             }
 
@@ -236,6 +240,7 @@ namespace Drarotra.Dialogs.About
             _picture.Click += new EventHandler(picAbout_Click);
             aboutForm.Closed += new EventHandler(frmAbout_Closed);
             aboutForm.ShowDialog();
+            aboutForm.Dispose();
         }// showAbout
 
         private void btnReadMe_Click(object sender, EventArgs e)
@@ -341,7 +346,8 @@ namespace Drarotra.Dialogs.About
                                 // determine the user's download directory choice for the update.
                                 FolderBrowserDialog _fbd = new FolderBrowserDialog();
                                 _fbd.ShowNewFolderButton = true;
-                                _fbd.ShowDialog();
+                                if (_fbd.ShowDialog() != DialogResult.OK)
+                                    return;
 
                                 // add the filename to the complete path
                                 string _selectedDownloadLocInclFile = _fbd.SelectedPath;
@@ -360,6 +366,8 @@ namespace Drarotra.Dialogs.About
                                     s += "are waiting, such as the \"ReadMe\" and \"Donate\" buttons.";
                                     MessageBox.Show(s, "Click \"Ok\" to begin the download");
 
+                                    client.DownloadFileCompleted += (o, args) => MessageBox.Show(args.Error == null
+                                        ? "The installer was downloaded to '" + selectedDownloadLoc + "'." : args.Error.Message, "Download Finished");
                                     client.DownloadFileAsync(new Uri(sInetPrgmDownloadURI),
                                         _selectedDownloadLocInclFile);
                                 }// DoDownload Yes
@@ -395,21 +403,28 @@ namespace Drarotra.Dialogs.About
         {
             string url = string.Empty;
 
-            // ensure we open the official donate URL.
-            if (File.Exists(specFldrAppData + "donateURL.txt"))
+            try
             {
-                using (StreamReader sr = new StreamReader(specFldrAppData + "donateURL.txt"))
+                // ensure we open the official donate URL.
+                if (File.Exists(specFldrAppData + "donateURL.txt"))
                 {
-                    url = sr.ReadLine().Trim();
+                    using (StreamReader sr = new StreamReader(specFldrAppData + "donateURL.txt"))
+                    {
+                        url = sr.ReadLine().Trim();
+                    }
                 }
-            }
-            else
-            {
-                // fall back to the default donate URL.
-                url = "http://donations.example/donate.htm";
-            }
+                else
+                {
+                    // fall back to the default donate URL.
+                    url = "http://donations.example/donate.htm";
+                }
 
-            System.Diagnostics.Process.Start(url);
+                System.Diagnostics.Process.Start(url);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Error in clsAbout.donate()");
+            }
         }// donate
 
         public void btnDonate_Click(object sender, EventArgs e)
