@@ -12,7 +12,7 @@ if [ -n "$need" ]; then
 fi
 # A PDF printer as the default printer, for the print jobs' tests; it writes to the user's ~/PDF.
 pgrep -x cupsd >/dev/null || cupsd
-for i in $(seq 1 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
+for i in $(seq 1 40); do [ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] && break; sleep 0.5; done
 lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
 lpadmin -d PDF
 export ALNOLIA_PDF_DIR="$(getent passwd "$(id -un)" | cut -d: -f6)/PDF"
