@@ -729,11 +729,12 @@ namespace AlnoLia
 
             foreach (FileInfo file in info)
             {
-                // thumbs.db is left out of the count, compared case-insensitively. GetFiles lists
-                // only the top level of the folder.
+                // thumbs.db is left out of the count and of the combined size, compared
+                // case-insensitively. GetFiles lists only the top level of the folder.
                 if (Path.GetFileName(file.FullName).ToLower() != "thumbs.db")
                 {
                     intLocalNumFilesInMyPrayers++;
+                    totSizeOfCombinedPrayerFiles = totSizeOfCombinedPrayerFiles + file.Length;
                 }
             }
 
@@ -743,16 +744,6 @@ namespace AlnoLia
             {
                 this.log.write("We've determined the number of prayer files in the \""
                     + "MyPrayers\" directory: " + this.numFilesInMyPrayersFolder.ToString());
-            }
-
-            foreach (FileInfo file in info)
-            {
-                // add the size of each prayer file to the 'totSizeOfCombinedPrayerFiles' variable
-
-                if (Path.GetFileName(file.FullName).ToLower() != "thumbs.db")
-                {
-                    totSizeOfCombinedPrayerFiles = totSizeOfCombinedPrayerFiles + file.Length;
-                }
             }
 
             string sizeOfCombinedPrayerFiles = clsGetFilesizeDescription.getFilesizeDesc(totSizeOfCombinedPrayerFiles).Trim();

@@ -218,14 +218,10 @@ namespace AlnoLia
 				foreach (FileInfo fi in filesInDir) {
 					if (Path.GetFileName(fi.FullName).ToLower() != "thumbs.db") {
 						filesLessThumbDB += 1;
-					}
-				}
-				int numFiles = filesLessThumbDB;
-				foreach (FileInfo fi in filesInDir) {
-					if (Path.GetFileName(fi.FullName).ToLower() != "thumbs.db") {
 						lngTotalFileSize += fi.Length;
 					}
 				}
+				int numFiles = filesLessThumbDB;
 				string filesizeDesc = clsGetFilesizeDescription.getFilesizeDesc(lngTotalFileSize);
 				String strNewNumFiles = String.Empty;
 				strNewNumFiles = numFiles.ToString();

@@ -367,17 +367,13 @@ namespace AlnoLia
             foreach (FileInfo fi in fileInfos)
             {
                 if (System.IO.Path.GetFileName(fi.FullName).ToLower() != "thumbs.db")
+                {
                     totalNumPrayerFiles++;
+                    totBytesAllPrayerFiles += fi.Length;
+                }
             }
 
             _totFiles = totalNumPrayerFiles;
-
-            // The byte total, like the count above, leaves out thumbs.db.
-            foreach (FileInfo fi in fileInfos)
-            {
-                if (System.IO.Path.GetFileName(fi.FullName).ToLower() != "thumbs.db")
-                    totBytesAllPrayerFiles += fi.Length;
-            }
 
             string combinedFileSizeDesc = clsGetFilesizeDescription.getFilesizeDesc(totBytesAllPrayerFiles).Trim();
 

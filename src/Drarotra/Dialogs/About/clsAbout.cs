@@ -366,8 +366,7 @@ namespace Drarotra.Dialogs.About
                                     s += "are waiting, such as the \"ReadMe\" and \"Donate\" buttons.";
                                     MessageBox.Show(s, "Click \"Ok\" to begin the download");
 
-                                    client.DownloadFileCompleted += (o, args) => MessageBox.Show(args.Error == null
-                                        ? "The installer was downloaded to '" + selectedDownloadLoc + "'." : args.Error.Message, "Download Finished");
+                                    client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
                                     client.DownloadFileAsync(new Uri(sInetPrgmDownloadURI),
                                         _selectedDownloadLocInclFile);
                                 }// DoDownload Yes
@@ -452,6 +451,15 @@ namespace Drarotra.Dialogs.About
 
         private void frmAbout_Closed(object sender, EventArgs e)
         {}// frmAbout_Closed
+
+        private void client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        {
+            // tell the user how the installer's download ended
+            if (e.Error == null)
+                MessageBox.Show("The installer was downloaded to '" + selectedDownloadLoc + "'.", "Download Finished");
+            else
+                MessageBox.Show(e.Error.Message, "Download Finished");
+        }// client_DownloadFileCompleted
 
         private void emailTheDev()
         {
