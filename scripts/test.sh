@@ -11,6 +11,8 @@ if [ -n "$need" ]; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y $need
 fi
 # A PDF printer as the default printer, for the print jobs' tests; it writes to the user's ~/PDF.
+# cupsd keeps its socket in /run/cups, which a fresh machine lacks; without it cupsd exits at once.
+mkdir -p /run/cups
 pgrep -x cupsd >/dev/null || cupsd
 for i in $(seq 1 40); do [ "$(lpstat -r 2>/dev/null)" = "scheduler is running" ] && break; sleep 0.5; done
 lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
