@@ -583,7 +583,7 @@ namespace AlnoLia
             ab.aboutLink = "http://prayerminder.example";
             ab.emailLink = "prayerminder@mail.example";
 
-            string str = "About \"Christian Prayer Minder\" v" + Application.ProductVersion.ToString();
+            string str = "About \"Christian Prayer Minder\" v" + Application.ProductVersion;
             ab.caption = str;
 
             ab.showAbout();

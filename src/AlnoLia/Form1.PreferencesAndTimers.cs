@@ -16,7 +16,7 @@ namespace AlnoLia
 
     public partial class Form1 : Form
     {
-        public string appTitle = "Drarotra© Christian Prayer Minder " + Application.ProductVersion.ToString();
+        public string appTitle = "Drarotra© Christian Prayer Minder " + Application.ProductVersion;
         public string FntFam = "Georgia";
         public string MarkerText = Resources.MarkerText;
         public string pathToDesktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
@@ -59,7 +59,6 @@ namespace AlnoLia
                 {
                     writer.Write(url);
                 }
-                File.Exists(path);
             }
         }
 
@@ -73,7 +72,6 @@ namespace AlnoLia
                 {
                     writer.Write(url);
                 }
-                File.Exists(path);
             }
         }
 
@@ -117,7 +115,7 @@ namespace AlnoLia
 
                 i = this.launchWhenSystemBootsToolStripMenuItem.Checked ? 1 : 0;
                 writer.WriteLine("startWithWindows|" + i.ToString());
-                i = this.showTheSplashScreenToolStripMenuItem.Checked ? 0xbb8 : 0;
+                i = this.showTheSplashScreenToolStripMenuItem.Checked ? 3000 : 0;
                 this.sleep_delay = i;
                 writer.WriteLine("splashDuration|" + this.sleep_delay.ToString());
                 i = this.cboColorScheme.SelectedIndex;
@@ -219,7 +217,7 @@ namespace AlnoLia
                 {
                     writer.WriteLine("startWithWindows|0");
                     this.launchWhenSystemBootsToolStripMenuItem.Checked = false;
-                    this.sleep_delay = 0xbb8;
+                    this.sleep_delay = 3000;
                     writer.WriteLine("splashDuration|" + this.sleep_delay.ToString());
                     this.showTheSplashScreenToolStripMenuItem.Checked = true;
                     writer.WriteLine("colorScheme|antiqueWhite");
@@ -238,32 +236,32 @@ namespace AlnoLia
             {
                 using (StreamReader reader = new StreamReader(path))
                 {
-                    int startWithWindows = 0;
+                    int value = 0;
                     try
                     {
                         char[] separator = new char[] { '|' };
                         string[] strArray = reader.ReadLine().Split(separator);
-                        startWithWindows = Convert.ToInt32(strArray[1]);
-                        this.launchWhenSystemBootsToolStripMenuItem.Checked = (startWithWindows == 0) ? false : true;
+                        value = Convert.ToInt32(strArray[1]);
+                        this.launchWhenSystemBootsToolStripMenuItem.Checked = value != 0;
                         strArray = reader.ReadLine().Split(separator);
-                        startWithWindows = Convert.ToInt32(strArray[1]);
-                        this.sleep_delay = startWithWindows;
-                        this.showTheSplashScreenToolStripMenuItem.Checked = (this.sleep_delay > 0) ? true : false;
+                        value = Convert.ToInt32(strArray[1]);
+                        this.sleep_delay = value;
+                        this.showTheSplashScreenToolStripMenuItem.Checked = this.sleep_delay > 0;
                         strArray = reader.ReadLine().Split(separator);
                         this.cboColorScheme.SelectedIndex = this.cboColorScheme.FindString(strArray[1]);
                         strArray = reader.ReadLine().Split(separator);
-                        startWithWindows = Convert.ToInt32(strArray[1]);
-                        this.showDidYouKnowToolStripMenuItem.Checked = (startWithWindows == 0) ? false : true;
+                        value = Convert.ToInt32(strArray[1]);
+                        this.showDidYouKnowToolStripMenuItem.Checked = value != 0;
                         strArray = reader.ReadLine().Split(separator);
-                        startWithWindows = Convert.ToInt32(strArray[1]);
-                        this.cboFontSizes.SelectedIndex = this.cboFontSizes.FindString(startWithWindows.ToString());
+                        value = Convert.ToInt32(strArray[1]);
+                        this.cboFontSizes.SelectedIndex = this.cboFontSizes.FindString(value.ToString());
                         strArray = reader.ReadLine().Split(separator);
-                        startWithWindows = Convert.ToInt32(strArray[1]);
-                        if (startWithWindows < 0)
+                        value = Convert.ToInt32(strArray[1]);
+                        if (value < 0)
                         {
-                            startWithWindows = 0;
+                            value = 0;
                         }
-                        this.cboSearchType.SelectedIndex = startWithWindows;
+                        this.cboSearchType.SelectedIndex = value;
                         strArray = reader.ReadLine().Split(separator);
                         string fontFamily = strArray[1];
                         this.cboFontFaces.SelectedIndex = this.cboFontFaces.FindString(fontFamily);
@@ -350,15 +348,11 @@ namespace AlnoLia
                 }
                 else
                 {
-                    string message = "the tracker to be created is:" + Environment.NewLine + this.trackerToCreate + Environment.NewLine + Environment.NewLine;
-                    message += "This tracker will reference prayer file named \"" + this._trackerInfo.filename + "\"" + Environment.NewLine + Environment.NewLine;
-                    message += "This prayer file's size is " + this._trackerInfo.filesize.ToString() + " bytes.";
                     this.createTrackingFileForAssocPrayerFile(this.trackerToCreate, this._trackerInfo);
-                    string directory = this._trackerInfo.fullpath;
                     string backupPath = Path.Combine(this.backupDirectory, this._trackerInfo.filename);
                     if (Directory.Exists(this.backupDirectory))
                     {
-                        File.Copy(directory, backupPath, true);
+                        File.Copy(this._trackerInfo.fullpath, backupPath, true);
                     }
                 }
             }
@@ -378,10 +372,9 @@ namespace AlnoLia
                 }
                 string message = string.Empty;
                 this._downloadUpdateCompletes = DateTime.Now;
-                TimeSpan span = (TimeSpan)(this._downloadUpdateCompletes - this._downloadUpdateBegins);
+                TimeSpan span = this._downloadUpdateCompletes - this._downloadUpdateBegins;
                 double totalMilliseconds = span.TotalMilliseconds;
                 FileInfo info = new FileInfo(this.downloadFullpath);
-                long fileLength = info.Length;
                 decimal kbPerSecond = (decimal)((Math.Abs(info.Length / totalMilliseconds) * 1000.0) / 1024.0);
                 if (beltalin.returnFileLength(this.downloadFullpath) < this.expectedDownloadSize)
                 {
@@ -398,12 +391,9 @@ namespace AlnoLia
                 }
                 else
                 {
-                    string path = null;
-                    path = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                    string da = null;
-                    da = Path.Combine(this.specFldrAppData, "lastUpdateCheck.txt");
+                    string lastUpdateCheckPath = Path.Combine(this.specFldrAppData, "lastUpdateCheck.txt");
                     message = string.Empty;
-                    using (StreamWriter sw = new StreamWriter(da))
+                    using (StreamWriter sw = new StreamWriter(lastUpdateCheckPath))
                     {
                         sw.WriteLine(DateTime.Now.ToString());
                     }
@@ -411,11 +401,11 @@ namespace AlnoLia
 
                     string s = string.Empty;
                     string rateText = kbPerSecond.ToString();
-                    int length = rateText.IndexOf(Convert.ToString("."));
+                    int length = rateText.IndexOf(".");
                     int charCount = 0;
                     foreach (char ch in rateText)
                     {
-                        s = s + Convert.ToString(ch);
+                        s = s + ch;
                         charCount++;
                         if (charCount == length)
                         {
@@ -460,16 +450,16 @@ namespace AlnoLia
                 }
             }
 
-            string p = Path.Combine(this.specFldrAppData, "sessionAuthorPassword.dat");
-            if (File.Exists(p))
+            string sessionDataPath = Path.Combine(this.specFldrAppData, "sessionAuthorPassword.dat");
+            if (File.Exists(sessionDataPath))
             {
-                long length = new FileInfo(p).Length;
+                long length = new FileInfo(sessionDataPath).Length;
                 if (length > MarkerText.Length)
                 {
                     try
                     {
                         string text;
-                        using (StreamReader r = new StreamReader(p))
+                        using (StreamReader r = new StreamReader(sessionDataPath))
                         {
                             text = r.ReadToEnd();
                         }
@@ -483,14 +473,14 @@ namespace AlnoLia
                             this.sessionPassword = strArray[1];
                         }
                     }
-                    catch (Exception exceptionxx)
+                    catch (Exception exception)
                     {
-                        this.log.write("Exception accessing session data from file: " + exceptionxx.Message);
+                        this.log.write("Exception accessing session data from file: " + exception.Message);
                     }
                     finally
                     {
                         // Deleted even when it could not be read, so it is not read again at every tick.
-                        File.Delete(p);
+                        File.Delete(sessionDataPath);
                     }
                 }
             }
@@ -517,15 +507,15 @@ namespace AlnoLia
             {
                 this.cboFontFaces.SelectedIndex = 0;
             }
-            string strShortcutDeletedPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), Application.ProductName + ".lnk");
+            string strShortcutPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), Application.ProductName + ".lnk");
             if (this.launchWhenSystemBootsToolStripMenuItem.Checked)
             {
-                if (!File.Exists(strShortcutDeletedPath))
+                if (!File.Exists(strShortcutPath))
                 {
                     beltalin.CreateStartupFolderShortcut();
                 }
             }
-            else if (File.Exists(strShortcutDeletedPath))
+            else if (File.Exists(strShortcutPath))
             {
                 beltalin.DeleteStartupFolderShortcuts(Application.ExecutablePath);
             }

@@ -72,7 +72,7 @@ namespace AlnoLia
                         Version currentVersion, newVersion;
                         bool updateAvailable = (Version.TryParse(Application.ProductVersion, out currentVersion) && Version.TryParse(newVersionString, out newVersion))
                             ? currentVersion < newVersion
-                            : string.Compare(Application.ProductVersion.ToString(), newVersionString) < 0;
+                            : string.Compare(Application.ProductVersion, newVersionString) < 0;
                         if (updateAvailable)
                         {
                             //an update is available...
@@ -128,7 +128,7 @@ namespace AlnoLia
                             this.Text = appTitle;
                             if (myPrayersInterfaceToolStripMenuItem.Checked == true)
                                 this.Text += " (\"My Prayers\" interface) ";
-                            MessageBox.Show("You are using the most recent version of the program: " + Application.ProductVersion.ToString(), "No update is currently available");
+                            MessageBox.Show("You are using the most recent version of the program: " + Application.ProductVersion, "No update is currently available");
                             this.Text = appTitle;
                         }
                     }
@@ -219,11 +219,11 @@ namespace AlnoLia
         private void offerToDeleteInstallerFilesFromDesktop()
         {
             int count = 0;
-            string _filePath = Path.Combine(pathToDesktop, "AlnoLiaSetup.zip");
-            string _fileWithExtension = Path.Combine(pathToDesktop, "AlnoLiaSetup.exe");
-            if (File.Exists(_filePath))
+            string _zipPath = Path.Combine(pathToDesktop, "AlnoLiaSetup.zip");
+            string _exePath = Path.Combine(pathToDesktop, "AlnoLiaSetup.exe");
+            if (File.Exists(_zipPath))
                 count++;
-            if (File.Exists(_fileWithExtension))
+            if (File.Exists(_exePath))
                 count++;
             if (count > 0)
             {
@@ -237,10 +237,10 @@ namespace AlnoLia
                 {
                     try
                     {
-                        if (File.Exists(_filePath))
-                            File.Delete(_filePath);
-                        if (File.Exists(_fileWithExtension))
-                            File.Delete(_fileWithExtension);
+                        if (File.Exists(_zipPath))
+                            File.Delete(_zipPath);
+                        if (File.Exists(_exePath))
+                            File.Delete(_exePath);
                     }
                     catch (Exception ex)
                     {
@@ -469,16 +469,14 @@ namespace AlnoLia
         /// <summary>
         /// Function is used to both save new tracking file data, and update tracking file data...
         /// </summary>
-        private void saveTrackingDataToTrackerFile(clsPrayerInfo o, string pathToTrackerFile)
+        private void saveTrackingDataToTrackerFile(clsPrayerInfo prayerInfo, string pathToTrackerFile)
         {
-            clsPrayerInfo p = new clsPrayerInfo();            
-            p = o;            
             using (FileStream fsTracker = new FileStream(pathToTrackerFile, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 try
                 {
                     BinaryFormatter serializer = new BinaryFormatter();
-                    serializer.Serialize(fsTracker, p);
+                    serializer.Serialize(fsTracker, prayerInfo);
                     log.write("Successfully wrote data to tracker file \"" + Path.GetFileName(pathToTrackerFile) + "\"...");
                 }
                 catch (Exception x)
@@ -788,8 +786,8 @@ namespace AlnoLia
 
             if (Directory.Exists(pathToMyPrayers))
             {
-                bool blnCopyDisabled = (copyNewFilesToBackupDirectoryToolStripMenuItem.Checked == true ? true : false);
-                using (var ad = new AlnoLia.clsDeletePrayer(blnCopyDisabled, 
+                bool blnCopyEnabled = copyNewFilesToBackupDirectoryToolStripMenuItem.Checked;
+                using (var deleteDialog = new AlnoLia.clsDeletePrayer(blnCopyEnabled, 
                     pathToMyPrayers, 
                     backupDirectory, 
                     pathToTrackingDirectory, 
@@ -798,7 +796,7 @@ namespace AlnoLia
                     sessionAuthor,
                     sessionPassword))
                 {
-                    ad.ShowDialog();
+                    deleteDialog.ShowDialog();
                 }
             }
             else

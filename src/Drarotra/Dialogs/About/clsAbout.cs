@@ -334,7 +334,7 @@ namespace Drarotra.Dialogs.About
                         bool isNewer = (Version.TryParse(Application.ProductVersion, out currentVersion) &&
                             Version.TryParse(latestVersionOnWeb, out webVersion))
                             ? currentVersion < webVersion
-                            : string.Compare(Application.ProductVersion.ToString(), latestVersionOnWeb) < 0;
+                            : string.Compare(Application.ProductVersion, latestVersionOnWeb) < 0;
                         if (isNewer)
                         {
                             // notify the user and request whether to download the new program?
@@ -375,7 +375,7 @@ namespace Drarotra.Dialogs.About
                         else
                         {
                             MessageBox.Show("You are using the most recent version of the program: " +
-                                Application.ProductVersion.ToString(), "No update is currently available");
+                                Application.ProductVersion, "No update is currently available");
                         }// currVersion == latestVersion
                     }// using Streamreader
                 }// try
