@@ -296,8 +296,7 @@ namespace AlnoLia
             this.Text = appTitle;
             this.btnBeginSearch.Enabled = true;
             this.btnDismissSearch.Enabled = true;
-            clsSearcherResults results = new clsSearcherResults();
-            results = (clsSearcherResults)e.Result;
+            clsSearcherResults results = (clsSearcherResults)e.Result;
             resultsList = results.information;
 
             lstSearchResults.Items.Clear();
@@ -326,7 +325,7 @@ namespace AlnoLia
 
         private void bgWorkerSearch_DoWork(System.Object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            DateTime ms = System.DateTime.Now;
+            DateTime started = System.DateTime.Now;
             clsSearcherArgument incoming = (clsSearcherArgument)e.Argument;
             DirectoryInfo mprayersdir = new DirectoryInfo(this.pathToMyPrayers);
             FileInfo[] prayers = mprayersdir.GetFiles();
@@ -358,7 +357,7 @@ namespace AlnoLia
                 }
             }
 
-            if (incoming.SearchType == 2)
+            if (incoming.SearchType == (int)SearchType.SearchWithinFiles)
             {
                 foreach (FileInfo fi in prayers)
                 {
@@ -388,7 +387,7 @@ namespace AlnoLia
                                 theResult.StartOfSelection = indexOfStartOfSelection;
 
                                 //How old is this file ...
-                                if (restraint == 0)
+                                if (restraint == (int)TimeConstraint.NoConstraint)
                                 {
                                     //Get entire list of matching files regardless of age ...
                                     evaluation = true;
@@ -401,21 +400,21 @@ namespace AlnoLia
 
                                     switch (restraint)
                                     {
-                                        case 1:
+                                        case (int)TimeConstraint.PastWeek:
                                             if (difference <= 604800)
                                             {
                                                 evaluation = true;
                                             }
                                             break;
 
-                                        case 2:
+                                        case (int)TimeConstraint.PastMonth:
                                             if (difference <= 2.592E6)
                                             {
                                                 evaluation = true;
                                             }
                                             break;
 
-                                        case 3:
+                                        case (int)TimeConstraint.PastYear:
                                             if (difference <= 3.1536E7)
                                             {
                                                 evaluation = true;
@@ -520,7 +519,7 @@ namespace AlnoLia
                                 TimeSpan elapsedTime = rightNow.Subtract(theResult.lastModified);
                                 difference = elapsedTime.TotalSeconds;
 
-                                if (restraint == 0)
+                                if (restraint == (int)TimeConstraint.NoConstraint)
                                 {
                                     //Get entire list of matching files regardless of age ...
                                     evaluation = true;
@@ -529,21 +528,21 @@ namespace AlnoLia
                                 {
                                     switch (restraint)
                                     {
-                                        case 1:
+                                        case (int)TimeConstraint.PastWeek:
                                             if (difference <= 604800)
                                             {
                                                 evaluation = true;
                                             }
                                             break;
 
-                                        case 2:
+                                        case (int)TimeConstraint.PastMonth:
                                             if (difference <= 2.592E6)
                                             {
                                                 evaluation = true;
                                             }
                                             break;
 
-                                        case 3:
+                                        case (int)TimeConstraint.PastYear:
                                             if (difference <= 3.1536E7)
                                             {
                                                 evaluation = true;
@@ -582,7 +581,7 @@ namespace AlnoLia
                                         {
                                             //We've already examined the age of the file,
                                             //so we just need to accept that and show the return
-                                            if (incoming.SearchType == 0)
+                                            if (incoming.SearchType == (int)SearchType.Normal)
                                             {
                                                 matchFound = true;
                                             }
@@ -593,7 +592,7 @@ namespace AlnoLia
                                         }
                                         else
                                         {
-                                            if (incoming.SearchType == 1)
+                                            if (incoming.SearchType == (int)SearchType.ExactMatch)
                                             {
                                                 if (lookForThisWord == theResult.tags.Trim().ToLower())
                                                 {
@@ -655,8 +654,8 @@ namespace AlnoLia
                 }
             }
 
-            DateTime me = System.DateTime.Now;
-            TimeSpan howlong = me.Subtract(ms);
+            DateTime ended = System.DateTime.Now;
+            TimeSpan howlong = ended.Subtract(started);
             string formattedDuration = clsGetDurationDesc.getDurationDesc(howlong.TotalMilliseconds);
 
             clsSearcherResults res = new clsSearcherResults(myResult, formattedDuration, filesExamined, hitsReturned);
@@ -684,7 +683,7 @@ namespace AlnoLia
                 {
                     this.log.write("BackgroundWorker bgWorkerFileCopier_DoWork() has begin its work...");
 
-                    DateTime ms = System.DateTime.Now;
+                    DateTime started = System.DateTime.Now;
                     DirectoryInfo prayersdir = new DirectoryInfo(this.pathToMyPrayers);
                     FileInfo[] prayers = prayersdir.GetFiles();
                     DirectoryInfo backupdir = new DirectoryInfo(this.backupDirectory);
@@ -863,8 +862,8 @@ namespace AlnoLia
                         filenumber = filenumber + 1;
                     }
 
-                    DateTime me = System.DateTime.Now;
-                    TimeSpan howlong = me.Subtract(ms);
+                    DateTime ended = System.DateTime.Now;
+                    TimeSpan howlong = ended.Subtract(started);
                     string formattedDuration = clsGetDurationDesc.getDurationDesc(howlong.TotalMilliseconds);
 
                     e.Result = "Original prayer files copied to backup: " + countOfFilesCopiedToRestore.ToString() + Environment.NewLine;

@@ -481,9 +481,7 @@ namespace AlnoLia
             // then.
             if (lstBoxPrayerFiles.SelectedIndex > -1)
             {
-                ListBox lstBxTempWholeListbox = new ListBox();
-                lstBxTempWholeListbox.Items.Clear();
-                lstBxTempWholeListbox = _report.listBoxAllFilesWordFreqs[lstBoxPrayerFiles.SelectedIndex];
+                ListBox lstBxTempWholeListbox = _report.listBoxAllFilesWordFreqs[lstBoxPrayerFiles.SelectedIndex];
 
                 lstBoxTotWordsInFile.Items.Clear();
                 for (int i = 0; i < lstBxTempWholeListbox.Items.Count; i++)
@@ -508,7 +506,7 @@ namespace AlnoLia
                 // The first element is taken as the word to highlight.
                 word = splitWordsArray[0].Trim();
 
-                clsPrayer prayer = new clsPrayer();
+                clsPrayer prayer;
                 string pathCandidate = System.IO.Path.Combine(MyPrayersFolder, lstBoxPrayerFiles.Items[lstBoxPrayerFiles.SelectedIndex].ToString());
 
                 // FileShare.None keeps other opens of this prayer file out until the using block
@@ -529,51 +527,51 @@ namespace AlnoLia
                         string[] wordsInPrayerArray = beltalin.parseWordsViaSinglespaceDelimeter(prayer.content);
 
                         string s = string.Empty;
-                        foreach (string ss in wordsInPrayerArray)
+                        foreach (string rawWord in wordsInPrayerArray)
                         {
-                            string sss = ss;
-                            int punct = 0;
-                            if (sss.EndsWith(".")) { punct = 1; }//period
-                            if (sss.EndsWith(";")) { punct = 5; }//semicolon
-                            if (sss.EndsWith("!")) { punct = 3; }//exclamation
-                            if (sss.EndsWith("?")) { punct = 4; }//question mark
-                            if (sss.EndsWith(",")) { punct = 2; }//comma
+                            string bareWord = rawWord;
+                            RemovedCharacter punct = RemovedCharacter.None;
+                            if (bareWord.EndsWith(".")) { punct = RemovedCharacter.Period; }
+                            if (bareWord.EndsWith(";")) { punct = RemovedCharacter.Semicolon; }
+                            if (bareWord.EndsWith("!")) { punct = RemovedCharacter.ExclamationPoint; }
+                            if (bareWord.EndsWith("?")) { punct = RemovedCharacter.QuestionMark; }
+                            if (bareWord.EndsWith(",")) { punct = RemovedCharacter.Comma; }
 
                             // At most one trailing mark is removed, since a word ends in only one
                             // character. Removing it lets "Lord," match a selection of "lord"; the
                             // comparison ignores case.
-                            if (punct != 0) { sss = ss.Substring(0, ss.Length - 1); }
-                            if (sss.ToLower() == word.Trim().ToLower())
-                                s += "_" + sss.ToUpper() + "_ ";
+                            if (punct != RemovedCharacter.None) { bareWord = rawWord.Substring(0, rawWord.Length - 1); }
+                            if (bareWord.ToLower() == word.Trim().ToLower())
+                                s += "_" + bareWord.ToUpper() + "_ ";
                             else
-                                s += sss + " ";
+                                s += bareWord + " ";
 
                             // The trailing space is trimmed before the mark is put back, so with
                             // the word "lord", "Praise the Lord, amen." becomes "Praise the
                             // _LORD_, amen."
-                            if (punct != 0)
+                            if (punct != RemovedCharacter.None)
                             {
                                 s = s.TrimEnd();
                                 switch (punct)
                                 {
-                                    case 1:
+                                    case RemovedCharacter.Period:
                                         s += ". ";
                                         break;
-                                    case 5:
+                                    case RemovedCharacter.Semicolon:
                                         s += "; ";
                                         break;
-                                    case 3:
+                                    case RemovedCharacter.ExclamationPoint:
                                         s += "! ";
                                         break;
-                                    case 4:
+                                    case RemovedCharacter.QuestionMark:
                                         s += "? ";
                                         break;
-                                    // Also covers the comma, code 2.
+                                    // Also covers the comma.
                                     default:
                                         s += ", ";
                                         break;
                                 }//switch
-                            }//if punct != 0   
+                            }//if punct != None
                         }
                         s = s.Trim();
                         using (Form shwPrayer = new Form())
@@ -668,7 +666,7 @@ namespace AlnoLia
                             int maxFileCnt = Convert.ToInt32(dataSplit[3]);
                             // True when the last logged count is at least the current one. For
                             // example, last logged 12 and now 12 skips the write, while 13 writes.
-                            retval = (maxFileCnt < _totFiles) ? false : true;
+                            retval = maxFileCnt >= _totFiles;
                             break;//so that we need look no further in the cumulative records
                         }
                     }//for
