@@ -255,7 +255,7 @@ namespace AlnoLia
 
         private void sendSelectionToPrinterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (t.SelectedText.Length == 0)
+            if (txtArticle.SelectedText.Length == 0)
             {
                 MessageBox.Show("No text is selected!", "Huh?");
                 return;
@@ -264,7 +264,7 @@ namespace AlnoLia
             // Uses its own file, separate from the one used for printing prayers.
             string selPath = Path.Combine(specFldrAppData, "selectedTextToPrint.txt");
 
-            Drarotra.OftenNeededMethods.beltalin.saveStringToFile(t.SelectedText, selPath);
+            Drarotra.OftenNeededMethods.beltalin.saveStringToFile(txtArticle.SelectedText, selPath);
 
 
             PrintTextDocument printDoc = new PrintTextDocument(selPath);
@@ -294,14 +294,14 @@ namespace AlnoLia
                     saveFile.FileName = saveFile.FileName + ".txt";
                 }
 
-                Drarotra.OftenNeededMethods.beltalin.saveStringToFile(t.Text, saveFile.FileName);
+                Drarotra.OftenNeededMethods.beltalin.saveStringToFile(txtArticle.Text, saveFile.FileName);
             }
         }
 
         private void exportSelectionToFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            if (t.SelectedText.Length == 0)
+            if (txtArticle.SelectedText.Length == 0)
             {
                 MessageBox.Show("No text is selected!", "Huh?");
                 return;
@@ -323,7 +323,7 @@ namespace AlnoLia
                     saveFile.FileName = saveFile.FileName + ".txt";
                 }
 
-                Drarotra.OftenNeededMethods.beltalin.saveStringToFile(t.SelectedText, saveFile.FileName);
+                Drarotra.OftenNeededMethods.beltalin.saveStringToFile(txtArticle.SelectedText, saveFile.FileName);
             }
         }
 

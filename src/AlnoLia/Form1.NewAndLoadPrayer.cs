@@ -379,7 +379,7 @@ namespace AlnoLia
                 blnLoadedPrayerHasBeenModified = false;
             }
 
-            bool thisAppWasTheProgramToCreateTheSelectedPrayer = false;
+            bool thisAppWasNotTheProgramToCreateTheSelectedPrayer = false;
 
             OpenFileDialog OpenPrayer = new OpenFileDialog();
             OpenPrayer.InitialDirectory = pathToMyPrayers;
@@ -449,7 +449,7 @@ namespace AlnoLia
                 }
                 catch (Exception ex)
                 {
-                    thisAppWasTheProgramToCreateTheSelectedPrayer = true;
+                    thisAppWasNotTheProgramToCreateTheSelectedPrayer = true;
                     // An exception raised while reading a file that was not
                     // written by this program usually mentions the stream
                     // (e.g. "This stream is either not seekable or 
@@ -496,7 +496,7 @@ namespace AlnoLia
                     removeAsteriskFromEndOfFormCaption();
                 }
 
-                if (!thisAppWasTheProgramToCreateTheSelectedPrayer)
+                if (!thisAppWasNotTheProgramToCreateTheSelectedPrayer)
                 {
                     lblOrigDate.Text = "Original Date: " + File.GetCreationTime(OpenPrayer.FileName).ToString();
                     lblLastModified.Text = "Last Modified: " + File.GetLastWriteTime(OpenPrayer.FileName).ToString();
@@ -522,14 +522,14 @@ namespace AlnoLia
                 long thisPasswordFilesFileLength = new FileInfo(pathToPasswordFile).Length;
                 if (thisPasswordFilesFileLength > this.MarkerText.Length)
                 {
-                    string thisFormerAuthorInFile;
+                    string passwordFileContents;
                     using (StreamReader sr = new StreamReader(pathToPasswordFile))
                     {
-                        thisFormerAuthorInFile = sr.ReadToEnd();
+                        passwordFileContents = sr.ReadToEnd();
                     }
                     {
                         string thisMarker = Drarotra.OftenNeededMethods.beltalin.xorString(
-                            thisFormerAuthorInFile.Substring(0, MarkerText.Length),
+                            passwordFileContents.Substring(0, MarkerText.Length),
                             SecretKey);
 
                         // If the de-xored beginning of the file is the MarkerText,
@@ -538,11 +538,11 @@ namespace AlnoLia
                         {
                             // It's safe to de-xor any text because this text-file surely holds a
                             // xored MarkerText in its first X chars.
-                            thisFormerAuthorInFile = Drarotra.OftenNeededMethods.beltalin.xorString(thisFormerAuthorInFile, SecretKey);
+                            passwordFileContents = Drarotra.OftenNeededMethods.beltalin.xorString(passwordFileContents, SecretKey);
 
                             // With the de-xoring completed, remove the MarkerText and split the rest on "|":
-                            thisFormerAuthorInFile = thisFormerAuthorInFile.Substring(this.MarkerText.Length, thisFormerAuthorInFile.Length - this.MarkerText.Length).Trim();
-                            string[] thisSetOfAuthorPasswordStrings = thisFormerAuthorInFile.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                            passwordFileContents = passwordFileContents.Substring(this.MarkerText.Length, passwordFileContents.Length - this.MarkerText.Length).Trim();
+                            string[] thisSetOfAuthorPasswordStrings = passwordFileContents.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
                             passwordToReturn = thisSetOfAuthorPasswordStrings[1].Trim().ToLower();
 
@@ -560,10 +560,8 @@ namespace AlnoLia
             // valid prayer file.  Therefore, no need to look for a password,
             // or anything else.
 
-            clsPrayer this_prayerInfo = new clsPrayer();
-
             // Initialization to prepare for a failure in this method:
-            this_prayerInfo = null;
+            clsPrayer this_prayerInfo = null;
 
             if (!File.Exists(pathToPrayerFile))
             {
@@ -655,22 +653,22 @@ namespace AlnoLia
             // to the backup location before performing a Search:
             if (!cboSearchType.Text.StartsWith("Search Within"))
             {
-                int filesCopied = 0;
+                int prayerFileCount = 0;
                 int trackingFiles = 0;
                 DirectoryInfo dirInfoMyPrayers = new DirectoryInfo(pathToMyPrayers);
                 DirectoryInfo dirInfoTrackingData = new DirectoryInfo(pathToTrackingDirectory);
                 FileInfo[] prayerFiles = dirInfoMyPrayers.GetFiles();
-                filesCopied = prayerFiles.GetLength(0);
+                prayerFileCount = prayerFiles.GetLength(0);
                 foreach (FileInfo fi in prayerFiles)
                 {
                     if (Path.GetFileName(fi.FullName).ToLower() == "thumbs.db")
                     {
-                        --filesCopied;
+                        --prayerFileCount;
                     }
                 }
                 FileInfo[] trackingFilesArray = dirInfoTrackingData.GetFiles();
                 trackingFiles = trackingFilesArray.GetLength(0);
-                if (filesCopied > trackingFiles && !copyNewFilesToBackupDirectoryToolStripMenuItem.Checked)
+                if (prayerFileCount > trackingFiles && !copyNewFilesToBackupDirectoryToolStripMenuItem.Checked)
                 {
                     string thisMsgStr = "It appears there is not a tracking file in existence for each and every prayer file. To correct ";
                     thisMsgStr += "this, please check the option entitled \"Copy new files to backup directory\". Then try running Search again.";

@@ -234,7 +234,7 @@ namespace AlnoLia
 
 
 
-        #region method: timeConstaintTestPasses
+        #region method: timeConstraintTestPasses
         /// <summary>
         /// Pass it the number of SecondsApart, and the _timeConstraint which can be:
         ///       NoConstraint,
@@ -283,7 +283,7 @@ namespace AlnoLia
             }
             return testPasses;
         }
-        #endregion method: timeConstaintTestPasses
+        #endregion method: timeConstraintTestPasses
 
 
 
@@ -333,7 +333,7 @@ namespace AlnoLia
         private void pnlMyPrayers_Enter(object sender, EventArgs e)
         {
             // A new Font is created each time the panel gains focus.
-            Font fnt = new Font("Georgia", (float)9, FontStyle.Regular);
+            Font fnt = new Font("Georgia", 9, FontStyle.Regular);
 
             txtAuthor.Font = fnt;
             txtAddRemoveTag.Font = fnt;
@@ -684,9 +684,6 @@ namespace AlnoLia
         /// </summary>
         private void createTrackingFileForAssocPrayerFile(string fullpathOfTrackingFileToCreate, clsPrayerInfo _prayerInfo)
         {
-            clsPrayerInfo myTracker = new clsPrayerInfo();
-            myTracker = _prayerInfo;
-
             // The stream is opened outside the try. An exception from the FileStream constructor
             // therefore reaches the caller instead of being logged, and the finally does not run.
             FileStream stream = new FileStream(fullpathOfTrackingFileToCreate, FileMode.Create,
@@ -696,11 +693,11 @@ namespace AlnoLia
 
             try
             {
-                // Stream myTracker into file
+                // Stream _prayerInfo into file
                 BinaryFormatter formatter = new BinaryFormatter();
 
                 // Do actual save operation here
-                formatter.Serialize(stream, myTracker);
+                formatter.Serialize(stream, _prayerInfo);
             }
             catch (Exception exc)
             {

@@ -284,28 +284,28 @@ namespace AlnoLia
             dlgform.MaximizeBox = false;
             dlgform.Text = caption;
             
-            t = new TextBox();
-            t.Size = new Size(dlgform.Size.Width - 25, dlgform.Size.Height - 45);
-            if (vertbar == true) t.ScrollBars = ScrollBars.Vertical;
-            t.Multiline = true;
-            t.ReadOnly = true;
-            t.Font = new Font(FntFam, fontsize, FontStyle.Regular);
-            dlgform.Controls.Add(t);
-            t.Location = new Point(10, 10);
-            t.Text = s;
-            t.SelectionStart = t.Text.Length;
-            t.SelectionLength = 0;
+            txtArticle = new TextBox();
+            txtArticle.Size = new Size(dlgform.Size.Width - 25, dlgform.Size.Height - 45);
+            if (vertbar == true) txtArticle.ScrollBars = ScrollBars.Vertical;
+            txtArticle.Multiline = true;
+            txtArticle.ReadOnly = true;
+            txtArticle.Font = new Font(FntFam, fontsize, FontStyle.Regular);
+            dlgform.Controls.Add(txtArticle);
+            txtArticle.Location = new Point(10, 10);
+            txtArticle.Text = s;
+            txtArticle.SelectionStart = txtArticle.Text.Length;
+            txtArticle.SelectionLength = 0;
 
             Point xButtonLocation = beltalin.returnLocationOfXbutton(dlgform.Width, dlgform.Height);
             Cursor.Position = xButtonLocation;
             
             //The following creates a contextmenustrip for the text in the form that can only be performed
             //when the user right clicks on the text area of the form.
-            t.ContextMenuStrip = cntxtMnuStripArticle;
+            txtArticle.ContextMenuStrip = cntxtMnuStripArticle;
 
             //Since text is sent to a textbox for display purposes, we write the text to a file so that a user can use
             //the context menustrip to create a shortcut that launches viewing text from that file...
-            beltalin.saveStringToFile(t.Text, Path.Combine(specFldrAppData, "article.txt"));
+            beltalin.saveStringToFile(txtArticle.Text, Path.Combine(specFldrAppData, "article.txt"));
             
             dlgform.ShowInTaskbar = false;
             dlgform.ShowDialog();

@@ -168,7 +168,7 @@ namespace AlnoLia
         /// </summary>
         public long expectedDownloadSize;
 
-        public System.Windows.Forms.TextBox t = new TextBox();
+        public System.Windows.Forms.TextBox txtArticle = new TextBox();
         /// <summary>
         /// new Point() is (0, 0), which is also what an unset location reads as.
         /// </summary>
