@@ -57,7 +57,7 @@ namespace AlnoLia
 
 			box.Location = new Point(12, 105);
 			box.Sorted = true;
-			box.Font = new System.Drawing.Font(_fam, (float)_fontSize, FontStyle.Regular);
+			box.Font = new System.Drawing.Font(_fam, _fontSize, FontStyle.Regular);
 			Button btn = new Button();
 			btn.Text = "Delete";
 			btn.Location = new Point((this.Width - btn.Width)/2, 235);
@@ -65,7 +65,7 @@ namespace AlnoLia
 			this.Controls.Add(box);
 			#region basic directory ops
 			DirectoryInfo dirInfo = new DirectoryInfo(dirPath);
-			FileInfo[] filesInInDir = dirInfo.GetFiles();
+			FileInfo[] filesInDir = dirInfo.GetFiles();
 
 			/*
 			Place the names of files whose author is not passworded, or is the
@@ -73,8 +73,8 @@ namespace AlnoLia
 			*/
 
 			this.passwordDir = Path.Combine(this.specFldrAppData, "passwords");
-			int numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair = filesInInDir.GetLength(0);
-			foreach (FileInfo fi in filesInInDir) {
+			int numPrayerFilesInPrayerPath = filesInDir.GetLength(0);
+			foreach (FileInfo fi in filesInDir) {
 				if (Path.GetFileName(fi.FullName).ToLower() != "thumbs.db") {
 					string currAuthorFoundInPrayerFile = this.obtainAuthorNameFromPrayerFile(fi.FullName);
 					if (this.blnAuthorIsPassworded(currAuthorFoundInPrayerFile)) {
@@ -86,7 +86,7 @@ namespace AlnoLia
 						box.Items.Add(Path.GetFileName(fi.FullName));
 					}
 				} else {
-					numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair--;
+					numPrayerFilesInPrayerPath--;
 				}
 			}
 			#endregion
@@ -103,8 +103,8 @@ namespace AlnoLia
 			}
 			else {
 				lblInstruct.Text = "No prayer files are shown, ";
-				if (numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair > 0) {
-					lblInstruct.Text += "even though there are " + numFilesInPrayerPath_MINUS_prayersByAuthorWhoHasNotBeenVerifiedThrough_ValidAuthorPasswordPair.ToString() + Environment.NewLine;
+				if (numPrayerFilesInPrayerPath > 0) {
+					lblInstruct.Text += "even though there are " + numPrayerFilesInPrayerPath.ToString() + Environment.NewLine;
 					lblInstruct.Text += "prayer files. This is because all of the existing files are by" + Environment.NewLine;
 					lblInstruct.Text += "Authors that are passworded. Please use the Session Data" + Environment.NewLine;
 					lblInstruct.Text += "menu item under the File menu, to enter an Author Name" + Environment.NewLine;
@@ -126,15 +126,15 @@ namespace AlnoLia
 		}
 		private bool blnAuthorIsPassworded(String _author)
 		{
-			bool blnFoundPasswordedAuthyForGivenPrayerFile = false;
+			bool blnFoundPasswordedAuthorForGivenPrayerFile = false;
 
 			string authorDatFileNM = _author + ".dat";
 			authorDatFileNM = Path.Combine(this.passwordDir, authorDatFileNM);
 
 			if (File.Exists(authorDatFileNM)) {
-				blnFoundPasswordedAuthyForGivenPrayerFile = true;
+				blnFoundPasswordedAuthorForGivenPrayerFile = true;
 			}
-			return blnFoundPasswordedAuthyForGivenPrayerFile;
+			return blnFoundPasswordedAuthorForGivenPrayerFile;
 		}
 		private String obtainAuthorNameFromPrayerFile(String _pathToPrayerFileInQuestion)
 		{
@@ -170,10 +170,10 @@ namespace AlnoLia
 		#endregion
 		void btnDelete_Click(object sender, EventArgs e) {
 			if (box.SelectedItems.Count > 0) {
-				string strConfirm2 = "Delete the selected ";
-				strConfirm2 += box.SelectedItems.Count == 1 ? "file?" : "files?";
+				string strConfirm = "Delete the selected ";
+				strConfirm += box.SelectedItems.Count == 1 ? "file?" : "files?";
 				this.listing = new ListBox();
-				if (DialogResult.Yes == MessageBox.Show(strConfirm2, "Confirm Deletion", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) {
+				if (DialogResult.Yes == MessageBox.Show(strConfirm, "Confirm Deletion", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) {
 					foreach (object item in box.SelectedItems) {
 						this.listing.Items.Add(item);
 					}
@@ -221,11 +221,9 @@ namespace AlnoLia
 						lngTotalFileSize += fi.Length;
 					}
 				}
-				int numFiles = filesLessThumbDB;
 				string filesizeDesc = clsGetFilesizeDescription.getFilesizeDesc(lngTotalFileSize);
-				String strNewNumFiles = String.Empty;
-				strNewNumFiles = numFiles.ToString();
-				strNewNumFiles += numFiles > 1 ? " files " : " file ";
+				String strNewNumFiles = filesLessThumbDB.ToString();
+				strNewNumFiles += filesLessThumbDB > 1 ? " files " : " file ";
 				strNewNumFiles += filesizeDesc;
 				/*
 				Store the new number of files and their total size in a txt file,

@@ -130,9 +130,9 @@ namespace AlnoLia
 
                 curClsPrayerInf = (clsPrayerInfo)ObjBF.Deserialize(objectFstream);
             }
-            catch (Exception saveProblem)
+            catch (Exception loadProblem)
             {
-                string dummyString1 = saveProblem.Message;
+                string dummyString1 = loadProblem.Message;
             }
             finally
             {
@@ -345,12 +345,12 @@ namespace AlnoLia
 
             clsPrayerInfo existingPrayerInfo = new clsPrayerInfo(); // Keep track of prayer-info, not tracking-info
             DirectoryInfo dir = new DirectoryInfo(pathToTrackingDirectory);
-            FileInfo[] diArray = dir.GetFiles();
-            foreach (FileInfo diX in diArray)
+            FileInfo[] trackingFiles = dir.GetFiles();
+            foreach (FileInfo trackingFile in trackingFiles)
             {
-                if (!diX.Name.StartsWith("compat")) // Exclude from consideration any compatibility trackers
+                if (!trackingFile.Name.StartsWith("compat")) // Exclude from consideration any compatibility trackers
                 {
-                    existingPrayerInfo = loadPrayerInfoFromTrackingFile(diX.FullName);
+                    existingPrayerInfo = loadPrayerInfoFromTrackingFile(trackingFile.FullName);
                     if (existingPrayerInfo != null)
                     {
                         if ((!existingAuthorNames.Contains(existingPrayerInfo.author)) && (existingPrayerInfo.author != null) && (existingPrayerInfo.author != "Your Name Goes Here..."))

@@ -263,10 +263,10 @@ namespace Drarotra.OftenNeededMethods
         {
             int retVal = 0;
 
-            Regex remover = new Regex("\r\n", RegexOptions.Multiline);
+            Regex crlfPattern = new Regex("\r\n", RegexOptions.Multiline);
 
             // Only CRLF pairs count. A bare "\n" does not.
-            MatchCollection matches = remover.Matches(text);
+            MatchCollection matches = crlfPattern.Matches(text);
 
             retVal = matches.Count;
 
@@ -449,9 +449,9 @@ namespace Drarotra.OftenNeededMethods
             // IsMatch true means the path has the accepted shape: a drive letter or a leading
             // backslash, then backslash-separated parts without / : * ? < > " |. "C:\data\a.txt"
             // and "C:\" match, and relative "a.txt" does not.
-            Regex containsABadCharacter = new Regex(
+            Regex validPathPattern = new Regex(
     @"^(([a-zA-Z]\:)|(\\))(\\{1}|((\\{1})[^\\]([^/:*?<>""|]*))+)$");
-            if (containsABadCharacter.IsMatch(path))
+            if (validPathPattern.IsMatch(path))
             {
                 return true;
             }

@@ -222,20 +222,20 @@ namespace Drarotra.Dialogs.About
             }
 
             // Use a link label to display your website
-            LinkLabel _logo = new LinkLabel();
-            _logo.AutoSize = true;
-            int _txtLen = _logo.Text.Length;
+            LinkLabel _linkLabel = new LinkLabel();
+            _linkLabel.AutoSize = true;
+            int _txtLen = _linkLabel.Text.Length;
             int _loc = (aboutForm.Width - _txtLen) / 2 - 70;
-            _logo.Location = new Point(_loc, aboutForm.Bottom - 60);
+            _linkLabel.Location = new Point(_loc, aboutForm.Bottom - 60);
             
-            aboutForm.Controls.Add(_logo);
+            aboutForm.Controls.Add(_linkLabel);
             
             if (aboutLink != string.Empty)
             {
-                _logo.Text = aboutLink;
+                _linkLabel.Text = aboutLink;
             }
             
-            _logo.Click += new EventHandler(lnkAbout_Click);
+            _linkLabel.Click += new EventHandler(lnkAbout_Click);
             
             _picture.Click += new EventHandler(picAbout_Click);
             aboutForm.Closed += new EventHandler(frmAbout_Closed);
@@ -287,8 +287,8 @@ namespace Drarotra.Dialogs.About
 
             string creds = AlnoLia.Properties.Resources.credits;
 
-            char[] backSlash = { '!' };
-            string[] pieces = creds.Split(backSlash, StringSplitOptions.RemoveEmptyEntries);
+            char[] delimiter = { '!' };
+            string[] pieces = creds.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
             
             for (int i = 0; i < pieces.Length; i++)
             {

@@ -27,8 +27,8 @@ namespace Drarotra.Dialogs.DidYouKnow
         /// indexing.
         /// </summary>
         private int index;
-        private Image _dkyBgImg;
-        private string _dkyIconPath;
+        private Image _dykBgImg;
+        private string _dykIconPath;
         #endregion
 
         #region Constructor
@@ -36,7 +36,7 @@ namespace Drarotra.Dialogs.DidYouKnow
         {
             this.Text = "Did You Know?";
             this.Size = new System.Drawing.Size(400, 250);
-            // With ImageLayout.None, a background image set through dkyBgImgPath is drawn at its
+            // With ImageLayout.None, a background image set through dykBgImg is drawn at its
             // own size from the top-left corner.
             this.BackgroundImageLayout = ImageLayout.None;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -149,7 +149,7 @@ namespace Drarotra.Dialogs.DidYouKnow
         }
         #endregion
 
-        #region cslDidYouKnow_MouseMove
+        #region clsDidYouKnow_MouseMove
         /// <summary>
         /// Facilitates finding out precisely where things are in comparison to
         /// where users are placing them, using a static font and text size.
@@ -274,29 +274,29 @@ namespace Drarotra.Dialogs.DidYouKnow
         /// <summary>
         /// Setting this value also replaces the form's BackgroundImage.
         /// </summary>
-        public Image dkyBgImgPath
+        public Image dykBgImg
         {
             set
             {
-                _dkyBgImg = value;
-                this.BackgroundImage = _dkyBgImg;
+                _dykBgImg = value;
+                this.BackgroundImage = _dykBgImg;
             }
 
             get
             {
-                return _dkyBgImg;
+                return _dykBgImg;
             }
         }
-        public string dkyIconPath
+        public string dykIconPath
         {
             set
             {
-                _dkyIconPath = value;
+                _dykIconPath = value;
             }
 
             get
             {
-                return _dkyIconPath;
+                return _dykIconPath;
             }
         }
 	}
