@@ -111,9 +111,7 @@ namespace AlnoLia
             }
             using (StreamWriter writer = new StreamWriter(path))
             {
-                int i = 0;
-
-                i = this.launchWhenSystemBootsToolStripMenuItem.Checked ? 1 : 0;
+                int i = this.launchWhenSystemBootsToolStripMenuItem.Checked ? 1 : 0;
                 writer.WriteLine("startWithWindows|" + i.ToString());
                 i = this.showTheSplashScreenToolStripMenuItem.Checked ? 3000 : 0;
                 this.sleep_delay = i;

@@ -60,15 +60,15 @@ namespace AlnoLia
                     var pathToOnlineZip = string.Empty;
                     using (var sr = new StreamReader(Path.Combine(specFldrAppData, "temp.txt")))
                     {
-                        var Keys = sr.ReadLine().Split(new char[] { '|' });
-                        string newVersionString = Keys[1].Trim();
+                        var fields = sr.ReadLine().Split(new char[] { '|' });
+                        string newVersionString = fields[1].Trim();
 
-                        Keys = sr.ReadLine().Split(new char[] { '|' });
-                        pathToOnlineZip = Keys[1].Trim();
+                        fields = sr.ReadLine().Split(new char[] { '|' });
+                        pathToOnlineZip = fields[1].Trim();
                         pathToOnlineZippedInstaller = pathToOnlineZip;
 
-                        Keys = sr.ReadLine().Split(new char[] { '|' });
-                        expectedDownloadSize = Convert.ToInt32(Keys[1]);
+                        fields = sr.ReadLine().Split(new char[] { '|' });
+                        expectedDownloadSize = Convert.ToInt32(fields[1]);
                         Version currentVersion, newVersion;
                         bool updateAvailable = (Version.TryParse(Application.ProductVersion, out currentVersion) && Version.TryParse(newVersionString, out newVersion))
                             ? currentVersion < newVersion

@@ -90,25 +90,25 @@ namespace Drarotra.OftenNeededMethods
         {
 
             string retStr = string.Empty;
-            string _string2 = string.Empty;
+            string lastDigit = string.Empty;
 
             if (_num < 10)
             {
-                _string2 = _num.ToString();
+                lastDigit = _num.ToString();
             }
             else
             {
                 // The last digit decides the suffix: 23 gives "rd", 40 gives "th", save for the
                 // teens, 11 to 13 (and 111 to 113), which take "th". Only the suffix is returned,
                 // not the number.
-                _string2 = _num.ToString().Substring(_num.ToString().Length - 1, 1);
+                lastDigit = _num.ToString().Substring(_num.ToString().Length - 1, 1);
                 if (_num % 100 >= 11 && _num % 100 <= 13)
                 {
-                    _string2 = "0";
+                    lastDigit = "0";
                 }
             }
 
-            switch (_string2)
+            switch (lastDigit)
             {
                 case "0":
                     retStr = "th";
@@ -298,8 +298,8 @@ namespace Drarotra.OftenNeededMethods
                     // carriage return: "hi. there" becomes "Hi. There".
                     if (((i + 2) <= c.GetUpperBound(0)) && (c[i + 1] == ' ') && (Convert.ToInt32(c[i + 2]) != 13))
                     {
-                        string foo = c[i + 2].ToString().ToUpper();
-                        char[] oneCharArr = foo.ToCharArray();
+                        string upper = c[i + 2].ToString().ToUpper();
+                        char[] oneCharArr = upper.ToCharArray();
                         c[i + 2] = oneCharArr[0];
                     }
 
@@ -307,8 +307,8 @@ namespace Drarotra.OftenNeededMethods
                     // line.
                     if (((i + 3) <= c.GetUpperBound(0)) && (Convert.ToInt32(c[i + 1]) == 13) && (Convert.ToInt32(c[i + 2]) == 10))
                     {
-                        string foo = c[i + 3].ToString().ToUpper();
-                        char[] oneCharArr = foo.ToCharArray();
+                        string upper = c[i + 3].ToString().ToUpper();
+                        char[] oneCharArr = upper.ToCharArray();
                         c[i + 3] = oneCharArr[0];
                     }
 
@@ -802,27 +802,27 @@ namespace Drarotra.OftenNeededMethods
             for (int _cnt = ar.Count; _cnt > 0; _cnt = ar.Count)
             {
                 ArrayList newList = new ArrayList(ar);
-                string foo = ar[0].ToString().Trim().ToLower();
+                string entry = ar[0].ToString().Trim().ToLower();
                 int entryCount = 0;
                 foreach (string s in ar)
                 {
-                    if (s.Trim().ToLower() == foo)
+                    if (s.Trim().ToLower() == entry)
                     {
-                        // s, not foo: the copy in the list keeps its case and spaces.
+                        // s, not entry: the copy in the list keeps its case and spaces.
                         newList.Remove(s);
                         entryCount++;
                     }
                 }
                 if (entryCount > 0)
                 {
-                    entriesPlusCounts.Add(foo + " " + entryCount.ToString());
+                    entriesPlusCounts.Add(entry + " " + entryCount.ToString());
                 }
                 ar = new ArrayList(newList);
             }
 
-            foreach (string _x in entriesPlusCounts)
+            foreach (string entryPlusCount in entriesPlusCounts)
             {
-                lb.Items.Add(_x);
+                lb.Items.Add(entryPlusCount);
             }
 
             return lb;
@@ -872,29 +872,29 @@ namespace Drarotra.OftenNeededMethods
             for (int _cnt = ar.Count; _cnt > 0; _cnt = ar.Count)
             {
                 ArrayList newList = new ArrayList(ar);
-                string foo = ar[0].ToString();
+                string entry = ar[0].ToString();
                 int entryCount = 0;
                 foreach (string s in ar)
                 {
-                    if (s == foo)
+                    if (s == entry)
                     {
                         // Remove drops one occurrence per call, so calling it once per match
                         // clears every copy.
-                        newList.Remove(foo);
+                        newList.Remove(entry);
                         entryCount++;
                     }
                 }
                 if (entryCount > 0)
                 {
-                    entriesPlusCounts.Add(foo + " " + entryCount.ToString());
+                    entriesPlusCounts.Add(entry + " " + entryCount.ToString());
                 }
                 // ar now points at a copy, so the caller's ArrayList is never changed.
                 ar = new ArrayList(newList);
             }
 
-            foreach (string _x in entriesPlusCounts)
+            foreach (string entryPlusCount in entriesPlusCounts)
             {
-                lb.Items.Add(_x);
+                lb.Items.Add(entryPlusCount);
             }
 
             return lb;
