@@ -31,7 +31,7 @@ namespace AlnoLia
             _timeConstraint = _time_constraint;
         }// overloaded constructor
 
-        #endregion CONTRUCTORS
+        #endregion CONSTRUCTORS
 
         #region PROPERTIES
 
