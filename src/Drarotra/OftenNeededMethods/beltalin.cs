@@ -733,7 +733,7 @@ namespace Drarotra.OftenNeededMethods
                 {
                     Regkey.Close();
                     Regkey = Registry.CurrentUser.OpenSubKey(runKey, true);
-                    Regkey.SetValue(AppName, Application.ExecutablePath.ToString());
+                    Regkey.SetValue(AppName, Application.ExecutablePath);
                 }
                 Regkey.Close();
             }
